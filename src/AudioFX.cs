@@ -1,0 +1,5 @@
+using System;
+using UnityEngine;
+[System.Serializable]
+public class AudioFX {
+}

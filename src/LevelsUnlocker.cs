@@ -1,0 +1,26 @@
+using UnityEngine.UI;
+using UnityEngine;
+
+public class LevelsUnlocker : MonoBehaviour
+{
+    public Button[] btnLevels;
+    public SpriteRenderer[] locks;
+    int y;
+
+    private void Start()
+    {
+        y = DataCtrl.instance.data.howManyLevelsUnlocked;
+        int i = 0;
+        // This runs howManyLevelsUnlocked + 1 times. A value of 2 enables buttons 0, 1 and 2, and
+        // both arrays need at least that many entries. A negative value enables none.
+        while (y >= 0)
+        {
+            btnLevels[i].enabled = true;
+            locks[i].enabled = false;
+            y = y - 1;
+            i++;
+        }
+    }
+
+
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class Line : MonoBehaviour
+{
+    private LineRenderer lr;
+    public GameObject startPosition;
+    public GameObject endPosition;
+    Vector3[] positions = new Vector3[2];
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        lr = GetComponent<LineRenderer>();
+
+        Vector3 lol = startPosition.transform.position;
+        Vector3 lol2 = endPosition.transform.position;
+    }
+
+    /// <summary>
+    /// The positions are refreshed every physics step so the line follows both objects as they
+    /// move. Index 0 is the start and index 1 is the end.
+    /// </summary>
+    private void FixedUpdate()
+    {
+        Vector3 lol = endPosition.transform.position;
+        Vector3 lol2 = startPosition.transform.position;
+        positions[0] = lol2;
+        positions[1] = lol;
+
+        lr.positionCount = positions.Length;
+        lr.SetPositions(positions);
+
+    }
+
+}

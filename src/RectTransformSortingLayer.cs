@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class RectTransformSortingLayer : MonoBehaviour
+{
+    public int SortingOrder;
+
+    void Start()
+    {
+        RectTransform rt = this.gameObject.GetComponent<RectTransform>();
+        rt.SetSiblingIndex(SortingOrder);
+    }
+
+
+}
