@@ -1,0 +1,341 @@
+// Stand-in for the Unity engine (UnityEngine): the frame loop, time, input, screen and scenes.
+// StandInHost is not an engine API: it is the host's side (the example, the tests) that the
+// engine itself would play: it steps frames, resets the world, feeds input and registers the
+// builders of the scenes (the scene files' part).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+    public static class StandInHost
+    {
+        static readonly List<GameObject> objects = new List<GameObject>();
+        static readonly Dictionary<int, (string name, Action build)> builders = new Dictionary<int, (string, Action)>();
+        static readonly List<(Object obj, float at)> destroys = new List<(Object, float)>();
+        static readonly List<AsyncOperation> operations = new List<AsyncOperation>();
+        static readonly List<(int index, bool single)> pendingLoads = new List<(int, bool)>();
+        static SceneData buildingScene;
+        static float fixedTime;
+        internal static bool Building => buildingScene != null;
+        internal static bool InFixedStep;
+
+        /// <summary>Exceptions thrown by the scripts, logged as the engine logs them.</summary>
+        public static readonly List<string> Errors = new List<string>();
+        public static readonly List<string> OpenedUrls = new List<string>();
+        public static bool QuitRequested;
+        public static string PersistentDataPath = System.IO.Path.GetTempPath();
+        public static RuntimePlatform Platform = RuntimePlatform.Android;
+        public static int ScreenWidth = 1920, ScreenHeight = 1080;
+
+        /// <summary>The touches of the next frame; cleared after it.</summary>
+        public static readonly List<Touch> Touches = new List<Touch>();
+        /// <summary>Keys pressed in the next frame.</summary>
+        public static readonly HashSet<KeyCode> Keys = new HashSet<KeyCode>();
+        internal static readonly bool[] mouseHeld = new bool[3], mouseWasHeld = new bool[3];
+        public static Vector3 MousePosition;
+        public static void SetMouseButton(int button, bool held) => mouseHeld[button] = held;
+
+        /// <summary>Leaves an empty world: no objects, one empty scene, time and input at rest.</summary>
+        public static void Reset()
+        {
+            foreach (var g in objects.ToList()) g.destroyed = true;
+            objects.Clear();
+            builders.Clear();
+            destroys.Clear();
+            operations.Clear();
+            pendingLoads.Clear();
+            buildingScene = null;
+            Errors.Clear();
+            OpenedUrls.Clear();
+            QuitRequested = false;
+            Touches.Clear();
+            Keys.Clear();
+            Array.Clear(mouseHeld, 0, 3);
+            Array.Clear(mouseWasHeld, 0, 3);
+            Time.Reset();
+            fixedTime = 0;
+            Physics2D.Reset();
+            SceneManager.Reset(new SceneData(-1, "Untitled"));
+        }
+
+        /// <summary>Registers a scene of the build: its name and the builder that makes its objects.</summary>
+        public static void AddScene(int buildIndex, string name, Action build) => builders[buildIndex] = (name, build);
+
+        /// <summary>Runs frames for the given time.</summary>
+        public static void Run(float seconds, float frame = 1 / 60f)
+        {
+            for (float t = 0; t < seconds - 1e-6f; t += frame) Step(frame);
+        }
+
+        /// <summary>One frame: FixedUpdate for each fixed step, Update, coroutines, Invoke timers,
+        /// LateUpdate, then pending destroys and scene loads.</summary>
+        public static void Step(float seconds = 1 / 60f)
+        {
+            Time.BeginFrame(seconds);
+            StartPass();
+            fixedTime += Time.deltaTime;
+            while (Time.fixedDeltaTime > 0 && fixedTime >= Time.fixedDeltaTime - 1e-6f)
+            {
+                fixedTime -= Time.fixedDeltaTime;
+                InFixedStep = true;
+                Broadcast("FixedUpdate");
+                foreach (var c in Running().SelectMany(m => m.coroutines.ToList()).Where(c => c.Ready(true)).ToList()) c.Advance();
+                InFixedStep = false;
+            }
+            StartPass();
+            Broadcast("Update");
+            foreach (var c in Running().SelectMany(m => m.coroutines.ToList()).ToList()) if (c.Ready(false)) c.Advance();
+            foreach (var m in objects.ToList().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
+                foreach (var inv in m.invokes.Where(i => i.at <= Time.time).ToList())
+                    if (m.invokes.Remove(inv) && !m.destroyed) m.Call(inv.method);
+            Broadcast("LateUpdate");
+            EndFrame();
+        }
+
+        static List<MonoBehaviour> Running() =>
+            objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>())
+                .Where(m => m.awoken && !m.destroyed).ToList();
+
+        static void Broadcast(string message)
+        {
+            foreach (var m in Running())
+                if (m.enabled && m.started && !m.destroyed && m.gameObject.activeInHierarchy) m.Call(message);
+        }
+
+        static void StartPass()
+        {
+            foreach (var m in Running())
+                if (!m.started && m.enabled && !m.destroyed && m.gameObject.activeInHierarchy)
+                {
+                    m.started = true;
+                    if (m.Call("Start") is System.Collections.IEnumerator routine) m.StartCoroutine(routine);
+                }
+        }
+
+        static void EndFrame()
+        {
+            foreach (var d in destroys.Where(d => d.at <= Time.time).ToList())
+            {
+                destroys.Remove(d);
+                if (d.obj is GameObject g) g.DestroyNow();
+                else if (d.obj is Component c && !c.destroyed) c.DestroyComponent(c.gameObject.activeInHierarchy);
+            }
+            foreach (var op in operations.Where(o => o.requestFrame < Time.frameCount).ToList())
+            {
+                operations.Remove(op);
+                op.work();
+                op.isDone = true;
+            }
+            // A load asked for while a scene is being loaded (from an Awake) comes in this frame too.
+            while (pendingLoads.Count > 0)
+            {
+                var (index, single) = pendingLoads[0];
+                pendingLoads.RemoveAt(0);
+                Load(index, single);
+            }
+            Touches.Clear();
+            Keys.Clear();
+            Array.Copy(mouseHeld, mouseWasHeld, 3);
+        }
+
+        internal static void ScheduleDestroy(Object obj, float at)
+        {
+            if (!destroys.Any(d => ReferenceEquals(d.obj, obj))) destroys.Add((obj, at));
+        }
+
+        internal static void RequestLoad(int index, bool single)
+        {
+            if (single) pendingLoads.Clear();
+            pendingLoads.Add((index, single));
+        }
+
+        internal static AsyncOperation Later(Action work)
+        {
+            var op = new AsyncOperation { requestFrame = Time.frameCount, work = work };
+            operations.Add(op);
+            return op;
+        }
+
+        internal static int IndexOf(string sceneName) =>
+            builders.Where(b => b.Value.name == sceneName).Select(b => b.Key).DefaultIfEmpty(-1).First();
+
+        // The scene file's part: the builder makes the objects and sets their fields, then each
+        // object gets Awake and OnEnable, in the order they were made.
+        internal static SceneData Load(int index, bool single)
+        {
+            if (single)
+                foreach (var g in objects.Where(g => g.transform.parent == null && g.scene != SceneManager.DontDestroyScene).ToList())
+                    g.DestroyNow();
+            builders.TryGetValue(index, out var entry);
+            var scene = new SceneData(index, entry.name ?? "Scene " + index);
+            SceneManager.Added(scene, single);
+            int first = objects.Count;
+            buildingScene = scene;
+            try { entry.build?.Invoke(); }
+            catch (Exception e) { LogException(e, null, "building scene " + index); }
+            finally { buildingScene = null; }
+            foreach (var g in objects.Skip(first).Where(g => g.transform.parent == null).ToList()) g.RunActivation();
+            return scene;
+        }
+
+        internal static void Unload(SceneData scene)
+        {
+            foreach (var g in objects.Where(g => g.transform.parent == null && g.scene == scene).ToList()) g.DestroyNow();
+        }
+
+        internal static SceneData SceneForNewObjects() => buildingScene ?? SceneManager.ActiveData;
+        internal static void Register(GameObject g) => objects.Add(g);
+        internal static void Unregister(GameObject g) => objects.Remove(g);
+        internal static IEnumerable<GameObject> LiveObjects() => objects.Where(g => !g.destroyed).ToList();
+
+        internal static void LogException(Exception e, Object context, string where)
+        {
+            var text = $"{e.GetType().Name} in {context?.GetType().Name}.{where}: {e.Message}";
+            Errors.Add(text + "\n" + e.StackTrace);
+            Console.WriteLine(text);
+        }
+    }
+
+    public static class Time
+    {
+        static float scaledDelta;
+        public static float timeScale { get; set; } = 1;
+        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float deltaTime => StandInHost.InFixedStep ? fixedDeltaTime : scaledDelta;
+        public static float unscaledDeltaTime { get; private set; }
+        public static float time { get; private set; }
+        public static float realtimeSinceStartup { get; private set; }
+        public static int frameCount { get; private set; }
+
+        internal static void BeginFrame(float seconds)
+        {
+            frameCount++;
+            unscaledDeltaTime = seconds;
+            realtimeSinceStartup += seconds;
+            scaledDelta = seconds * timeScale;
+            time += scaledDelta;
+        }
+
+        internal static void Reset()
+        {
+            timeScale = 1;
+            fixedDeltaTime = 0.02f;
+            scaledDelta = unscaledDeltaTime = time = realtimeSinceStartup = 0;
+            frameCount = 0;
+        }
+    }
+
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+    public struct Touch
+    {
+        public int fingerId { get; set; }
+        public Vector2 position { get; set; }
+        public TouchPhase phase { get; set; }
+    }
+
+    public enum KeyCode { None = 0, Space = 32, Escape = 27 }
+
+    public static class Input
+    {
+        public static int touchCount => StandInHost.Touches.Count;
+        public static Touch GetTouch(int index) => StandInHost.Touches[index];
+        public static Vector3 mousePosition => StandInHost.MousePosition;
+        public static bool GetMouseButton(int button) => StandInHost.mouseHeld[button];
+        public static bool GetMouseButtonDown(int button) => StandInHost.mouseHeld[button] && !StandInHost.mouseWasHeld[button];
+        public static bool GetMouseButtonUp(int button) => !StandInHost.mouseHeld[button] && StandInHost.mouseWasHeld[button];
+        public static bool GetKeyDown(KeyCode key) => StandInHost.Keys.Contains(key);
+        public static bool anyKey => StandInHost.Keys.Count > 0 || StandInHost.mouseHeld.Any(h => h);
+        public static bool anyKeyDown => StandInHost.Keys.Count > 0 || Enumerable.Range(0, 3).Any(GetMouseButtonDown);
+    }
+
+    public static class Screen
+    {
+        public static int width => StandInHost.ScreenWidth;
+        public static int height => StandInHost.ScreenHeight;
+    }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    internal sealed class SceneData
+    {
+        internal readonly int buildIndex;
+        internal readonly string name;
+        internal bool loaded = true;
+        internal SceneData(int buildIndex, string name) { this.buildIndex = buildIndex; this.name = name; }
+    }
+
+    public enum LoadSceneMode { Single, Additive }
+
+    public struct Scene
+    {
+        internal SceneData data;
+        public int buildIndex => data?.buildIndex ?? -1;
+        public string name => data?.name;
+        public bool isLoaded => data != null && data.loaded;
+        public bool IsValid() => data != null;
+    }
+
+    public static class SceneManager
+    {
+        static readonly List<SceneData> loaded = new List<SceneData>();
+        internal static readonly SceneData DontDestroyScene = new SceneData(-1, "DontDestroyOnLoad");
+        internal static SceneData ActiveData { get; private set; }
+
+        internal static void Reset(SceneData first)
+        {
+            loaded.Clear();
+            loaded.Add(first);
+            ActiveData = first;
+        }
+
+        internal static void Added(SceneData scene, bool single)
+        {
+            if (single)
+            {
+                foreach (var s in loaded) s.loaded = false;
+                loaded.Clear();
+                ActiveData = scene;
+            }
+            loaded.Add(scene);
+        }
+
+        public static int sceneCount => loaded.Count;
+        public static Scene GetActiveScene() => new Scene { data = ActiveData };
+        public static Scene GetSceneAt(int index) => new Scene { data = loaded[index] };
+        public static Scene GetSceneByBuildIndex(int buildIndex) => new Scene { data = loaded.FirstOrDefault(s => s.buildIndex == buildIndex) };
+
+        public static bool SetActiveScene(Scene scene)
+        {
+            if (!scene.isLoaded) throw new ArgumentException("SceneManager.SetActiveScene failed; the scene is not loaded");
+            ActiveData = scene.data;
+            return true;
+        }
+
+        public static void LoadScene(int sceneBuildIndex) => StandInHost.RequestLoad(sceneBuildIndex, true);
+        public static void LoadScene(string sceneName) => StandInHost.RequestLoad(StandInHost.IndexOf(sceneName), true);
+        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) => StandInHost.RequestLoad(sceneBuildIndex, mode == LoadSceneMode.Single);
+
+        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode) =>
+            StandInHost.Later(() => StandInHost.Load(sceneBuildIndex, mode == LoadSceneMode.Single));
+
+        public static AsyncOperation UnloadSceneAsync(int sceneBuildIndex) => StandInHost.Later(() =>
+        {
+            var scene = loaded.FirstOrDefault(s => s.buildIndex == sceneBuildIndex);
+            if (scene == null) return;
+            StandInHost.Unload(scene);
+            scene.loaded = false;
+            loaded.Remove(scene);
+            if (ActiveData == scene) ActiveData = loaded.FirstOrDefault();
+        });
+
+        public static void MoveGameObjectToScene(GameObject go, Scene scene)
+        {
+            go.transform.parent = null;
+            go.ownScene = scene.data;
+        }
+    }
+}
