@@ -63,7 +63,7 @@ public class DataCtrl : MonoBehaviour
 
     public void RandomLevel()
     {
-        if (GameCtrl.instance.data.canRandomize == true && j < data.randomRange)
+        if (data.canRandomize == true && j < data.randomRange)
         {
             j++;
             int pos = UnityEngine.Random.Range(0, list.Count);

@@ -287,12 +287,12 @@ public class GameCtrl : MonoBehaviour
         {
 
             // After the boss is reached, the skip offer comes back every 15 lives lost on the
-            // scene, but only for the exact values listed; 225 is not among them.
+            // scene, from 15 up to 255.
             if ( (DataCtrl.instance.data.livesLostOnScene == 15 && DataCtrl.instance.data.didYouReachTheBoss ) || (DataCtrl.instance.data.livesLostOnScene == 30 && DataCtrl.instance.data.didYouReachTheBoss) || ( DataCtrl.instance.data.livesLostOnScene == 45 && DataCtrl.instance.data.didYouReachTheBoss)
                 || (DataCtrl.instance.data.livesLostOnScene == 60 && DataCtrl.instance.data.didYouReachTheBoss) || ( DataCtrl.instance.data.livesLostOnScene == 75 && DataCtrl.instance.data.didYouReachTheBoss ) || ( DataCtrl.instance.data.livesLostOnScene == 90 && DataCtrl.instance.data.didYouReachTheBoss)
                 || (DataCtrl.instance.data.livesLostOnScene == 105 && DataCtrl.instance.data.didYouReachTheBoss) || ( DataCtrl.instance.data.livesLostOnScene == 120 && DataCtrl.instance.data.didYouReachTheBoss ) || ( DataCtrl.instance.data.livesLostOnScene == 135 && DataCtrl.instance.data.didYouReachTheBoss)
                 || (DataCtrl.instance.data.livesLostOnScene == 150 && DataCtrl.instance.data.didYouReachTheBoss) || ( DataCtrl.instance.data.livesLostOnScene == 165 && DataCtrl.instance.data.didYouReachTheBoss ) || ( DataCtrl.instance.data.livesLostOnScene == 180 && DataCtrl.instance.data.didYouReachTheBoss)
-                || (DataCtrl.instance.data.livesLostOnScene == 195 && DataCtrl.instance.data.didYouReachTheBoss) || ( DataCtrl.instance.data.livesLostOnScene == 210 && DataCtrl.instance.data.didYouReachTheBoss ) || ( DataCtrl.instance.data.livesLostOnScene == 240 && DataCtrl.instance.data.didYouReachTheBoss) || (DataCtrl.instance.data.livesLostOnScene ==255 && DataCtrl.instance.data.didYouReachTheBoss))
+                || (DataCtrl.instance.data.livesLostOnScene == 195 && DataCtrl.instance.data.didYouReachTheBoss) || ( DataCtrl.instance.data.livesLostOnScene == 210 && DataCtrl.instance.data.didYouReachTheBoss ) || ( DataCtrl.instance.data.livesLostOnScene == 225 && DataCtrl.instance.data.didYouReachTheBoss) || ( DataCtrl.instance.data.livesLostOnScene == 240 && DataCtrl.instance.data.didYouReachTheBoss) || (DataCtrl.instance.data.livesLostOnScene ==255 && DataCtrl.instance.data.didYouReachTheBoss))
             {
                 DataCtrl.instance.data.giveUpBonus = true;
                 btnGiveUp.SetActive(true);

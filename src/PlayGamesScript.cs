@@ -104,7 +104,7 @@ public class PlayGamesScript : MonoBehaviour
                 PlayGamesPlatform.Instance.ShowLeaderboardUI("LEADERBOARD_ID_6");
                 break;
             case 7:
-                PlayGamesPlatform.Instance.ShowLeaderboardUI("LEADERBOARD_ID_4");
+                PlayGamesPlatform.Instance.ShowLeaderboardUI("LEADERBOARD_ID_7");
                 break;
             case 8:
                 PlayGamesPlatform.Instance.ShowLeaderboardUI("LEADERBOARD_ID_8");

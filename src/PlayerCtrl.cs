@@ -250,7 +250,7 @@ public class PlayerCtrl : MonoBehaviour
         {
             mainTapRaycastModifier = 5.5f;
         }
-        else if (DataCtrl.instance.data.AspectRatioScreen == 34)
+        else if (DataCtrl.instance.data.AspectRatioScreen == 43)
         {
             mainTapRaycastModifier = 4.5f;
         }
@@ -1949,8 +1949,8 @@ public class PlayerCtrl : MonoBehaviour
 
     /// <summary>
     /// Only x is scaled by Time.deltaTime; y is used as given. Callers pass rb.velocity.y to keep
-    /// the current vertical speed, or 0 to hold height. The platform offset is added to x, or
-    /// subtracted from it when moveLeft is set, so the player rides a moving platform. For example,
+    /// the current vertical speed, or 0 to hold height. The platform offset, negative when moveLeft
+    /// is set, is added to x, so the player rides a moving platform. For example,
     /// x 200 with offset 30 gives 230 * 0.0167 = 3.83.
     /// </summary>
     public void AutoMove(float x, float y)
@@ -1960,7 +1960,7 @@ public class PlayerCtrl : MonoBehaviour
 
         if (moveLeft)
         {
-            rb.velocity = new Vector2((playerisSpeed - testuojamPlatform) * Time.deltaTime, yPlayerSpeed);
+            rb.velocity = new Vector2((playerisSpeed + testuojamPlatform) * Time.deltaTime, yPlayerSpeed);
         }
         else
         {

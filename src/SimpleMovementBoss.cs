@@ -148,9 +148,8 @@ public class SimpleMovementBoss : MonoBehaviour
     {
         DataCtrl.instance.data.didYouDefeatTheBoss = true;
         Destroy(gameObject);
-        // Started after Destroy on the same object, so the level-complete call depends on the
-        // coroutine outliving it.
-        StartCoroutine(BossDefeated2());
+        // Started on GameCtrl, because this object's coroutines stop when it is destroyed.
+        GameCtrl.instance.StartCoroutine(BossDefeated2());
         
     }
 }

@@ -587,7 +587,7 @@ public class StarsAwardScript : MonoBehaviour
         }
         if (DataCtrl.instance.data.whichLevelToCheckForStars == 11)             //LDC ponybox
         {
-            if (DataCtrl.instance.data.tapsCount <= 250)
+            if (DataCtrl.instance.data.tapsCount <= 200)
             {
                 firstStar.SetActive(true);
                 firstStarAnimator.SetInteger("Zvaigzdute", 1);

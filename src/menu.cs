@@ -205,8 +205,6 @@ public class menu : MonoBehaviour
     /// </summary>
     public void level1()
     {
-        // Only level1 and the boss levels write BossBattleOnThisLevel. Levels 2, 4, 6, 7, 9 and 11
-        // keep the value left by the last selection.
         DataCtrl.instance.data.finalRandom = false;
         DataCtrl.instance.data.BossBattleOnThisLevel = false;
         sceneToLoad = 4;
@@ -223,6 +221,7 @@ public class menu : MonoBehaviour
     public void level2()
     {
         DataCtrl.instance.data.finalRandom = false;
+        DataCtrl.instance.data.BossBattleOnThisLevel = false;
         sceneToLoad = 34;
         DataCtrl.instance.data.reloadSceneNumber = 34;
         DataCtrl.instance.data.tileColor = 1;
@@ -259,6 +258,7 @@ public class menu : MonoBehaviour
     public void level4()
     {
         DataCtrl.instance.data.finalRandom = false;
+        DataCtrl.instance.data.BossBattleOnThisLevel = false;
         sceneToLoad = 94;
         DataCtrl.instance.data.reloadSceneNumber = 94;
         DataCtrl.instance.data.tileColor = 2;
@@ -289,6 +289,7 @@ public class menu : MonoBehaviour
     public void level6()
     {
         DataCtrl.instance.data.finalRandom = false;
+        DataCtrl.instance.data.BossBattleOnThisLevel = false;
         sceneToLoad = 154;
         DataCtrl.instance.data.reloadSceneNumber = 154;
         DataCtrl.instance.data.tileColor = 2;
@@ -304,6 +305,7 @@ public class menu : MonoBehaviour
     public void level7()
     {
         DataCtrl.instance.data.finalRandom = false;
+        DataCtrl.instance.data.BossBattleOnThisLevel = false;
         sceneToLoad = 184;
         DataCtrl.instance.data.reloadSceneNumber = 184;
         DataCtrl.instance.data.tileColor = 3;
@@ -334,6 +336,7 @@ public class menu : MonoBehaviour
     public void level9()
     {
         DataCtrl.instance.data.finalRandom = false;
+        DataCtrl.instance.data.BossBattleOnThisLevel = false;
         sceneToLoad = 244;
         DataCtrl.instance.data.reloadSceneNumber = 244;
         DataCtrl.instance.data.tileColor = 3;
@@ -364,6 +367,7 @@ public class menu : MonoBehaviour
     public void level11()
     {
         DataCtrl.instance.data.finalRandom = false;
+        DataCtrl.instance.data.BossBattleOnThisLevel = false;
         sceneToLoad = 304;
         DataCtrl.instance.data.reloadSceneNumber = 304;
         DataCtrl.instance.data.tileColor = 4;
