@@ -17,8 +17,9 @@ namespace UnityEngine
         static readonly List<AsyncOperation> operations = new List<AsyncOperation>();
         static readonly List<(int index, bool single)> pendingLoads = new List<(int, bool)>();
         static SceneData buildingScene;
+        static bool makingAsset;
         static float fixedTime;
-        internal static bool Building => buildingScene != null;
+        internal static bool Building => buildingScene != null || makingAsset;
         internal static bool InFixedStep;
 
         /// <summary>Exceptions thrown by the scripts, logged as the engine logs them.</summary>
@@ -62,6 +63,19 @@ namespace UnityEngine
 
         /// <summary>Registers a scene of the build: its name and the builder that makes its objects.</summary>
         public static void AddScene(int buildIndex, string name, Action build) => builders[buildIndex] = (name, build);
+
+        /// <summary>A prefab (an asset, in no scene): only its Instantiate copies live and run.</summary>
+        public static GameObject Prefab(string name, Action<GameObject> setup = null)
+        {
+            makingAsset = true;
+            try
+            {
+                var prefab = new GameObject(name);
+                setup?.Invoke(prefab);
+                return prefab;
+            }
+            finally { makingAsset = false; }
+        }
 
         /// <summary>Runs frames for the given time.</summary>
         public static void Run(float seconds, float frame = 1 / 60f)
@@ -186,7 +200,10 @@ namespace UnityEngine
         }
 
         internal static SceneData SceneForNewObjects() => buildingScene ?? SceneManager.ActiveData;
-        internal static void Register(GameObject g) => objects.Add(g);
+        internal static void Register(GameObject g)
+        {
+            if (!makingAsset) objects.Add(g);
+        }
         internal static void Unregister(GameObject g) => objects.Remove(g);
         internal static IEnumerable<GameObject> LiveObjects() => objects.Where(g => !g.destroyed).ToList();
 
