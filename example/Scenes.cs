@@ -223,7 +223,7 @@ public static class Scenes
         ctrl.panelPause.AddComponent<CloseClip>();
         ctrl.pauseMenuBool = ctrl.panelPause;
         ctrl.panele_levelComplete = Make("LevelComplete");
-        Wire(ctrl.panele_levelComplete.AddComponent<StarsAwardScript>());
+        Wire(ctrl.panele_levelComplete.AddComponent<StarsAwardScript>()).karuna.AddComponent<Image>();
         Wire(ctrl);
         ctrl.deadCatHead.AddComponent<SpriteRenderer>();
         foreach (var panel in new[] { ctrl.panelPause, ctrl.panelSecondChance, ctrl.panele_levelComplete, ctrl.overlay, ctrl.deadCatHead })
