@@ -41,7 +41,7 @@ namespace UnityEngine
         /// <summary>Leaves an empty world: no objects, one empty scene, time and input at rest.</summary>
         public static void Reset()
         {
-            foreach (var g in objects.ToList()) g.destroyed = true;
+            foreach (var g in objects.ToList()) { g.destroyed = true; g.components.ForEach(c => c.destroyed = true); }
             objects.Clear();
             builders.Clear();
             destroys.Clear();
