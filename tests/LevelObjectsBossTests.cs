@@ -244,7 +244,7 @@ public class LevelObjectsBossTests : World
     public void TopDownBlockSetsTheGridStepOfATap(int way, float dx, float dy)
     {
         var cat = Cat(16);
-        var block = Make("Block", -7.79f, -1.55f).AddComponent<TopDownBlock>();
+        var block = Make("Block", 0, 0).AddComponent<TopDownBlock>();
         block.up = way == 1;
         block.down = way == 2;
         block.left = way == 3;
