@@ -178,8 +178,9 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
+        float level = 1;
         public AudioClip clip;
-        public float volume = 1;
+        public float volume { get => level; set => level = Mathf.Clamp01(value); }
         public bool loop;
         public bool isPlaying { get; private set; }
         /// <summary>Every clip this source started, in order (the stand-in's record).</summary>
