@@ -37,14 +37,14 @@ public static class Program
         Run(1);
 
         var player = GameObject.FindGameObjectWithTag("Player");
-        Enter(player, GameObject.FindGameObjectWithTag("ControlChooser"));
+        Scenes.Enter(player, GameObject.FindGameObjectWithTag("ControlChooser"));
         Show("control scheme taken from the level's marker");
-        for (int i = 0; i < 5; i++) Tap();
-        Enter(player, GameObject.FindGameObjectWithTag("CatDollar"));
+        for (int i = 0; i < 5; i++) Scenes.Tap();
+        Scenes.Enter(player, GameObject.FindGameObjectWithTag("CatDollar"));
         Run(2);
         Show("after 5 taps and a CatDollar");
 
-        Enter(player, GameObject.FindGameObjectWithTag("EndScene"));
+        Scenes.Enter(player, GameObject.FindGameObjectWithTag("EndScene"));
         WaitFor(() => SceneManager.sceneCount == 2 && SceneManager.GetSceneAt(1).buildIndex == Scenes.FirstLevel + 1 && !GameCtrl.instance.isPaused, 10);
         Show("the next level loaded: " + SceneManager.GetSceneAt(1).name);
         Run(1);
@@ -86,20 +86,5 @@ public static class Program
         if (!done()) Console.WriteLine("(still waiting after " + seconds + " s)");
     }
 
-    static void Tap()
-    {
-        var middle = new Vector2(Screen.width / 2f, Screen.height / 2f);
-        StandInHost.Touches.Add(new Touch { position = middle, phase = TouchPhase.Began });
-        StandInHost.Step();
-        StandInHost.Touches.Add(new Touch { position = middle, phase = TouchPhase.Ended });
-        StandInHost.Step();
-    }
 
-    /// <summary>The player's collider enters another's trigger: both get OnTriggerEnter2D.</summary>
-    static void Enter(GameObject player, GameObject other)
-    {
-        player.SendMessage("OnTriggerEnter2D", other.GetComponent<Collider2D>());
-        other.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
-        StandInHost.Step();
-    }
 }

@@ -82,6 +82,24 @@ public static class Scenes
         return go.AddComponent(type);
     }
 
+    /// <summary>The player's tap: a touch begins in one frame and ends in the next (the middle of the screen unless a height is given).</summary>
+    public static void Tap(float? y = null)
+    {
+        var at = new Vector2(Screen.width / 2f, y ?? Screen.height / 2f);
+        StandInHost.Touches.Add(new Touch { position = at, phase = TouchPhase.Began });
+        StandInHost.Step();
+        StandInHost.Touches.Add(new Touch { position = at, phase = TouchPhase.Ended });
+        StandInHost.Step();
+    }
+
+    /// <summary>Two colliders meet: both objects get OnTriggerEnter2D, then a frame runs.</summary>
+    public static void Enter(GameObject a, GameObject b)
+    {
+        a.SendMessage("OnTriggerEnter2D", b.GetComponent<Collider2D>());
+        b.SendMessage("OnTriggerEnter2D", a.GetComponent<Collider2D>());
+        StandInHost.Step();
+    }
+
     static GameObject Make(string name, Transform parent = null, string tag = "Untagged")
     {
         var go = new GameObject(name) { tag = tag };

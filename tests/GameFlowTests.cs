@@ -51,20 +51,9 @@ public abstract class GameFlow : World
         Frames(0.5f);
     }
 
-    protected static void Tap(float y = 540)
-    {
-        StandInHost.Touches.Add(new Touch { position = new Vector2(960, y), phase = TouchPhase.Began });
-        StandInHost.Step();
-        StandInHost.Touches.Add(new Touch { position = new Vector2(960, y), phase = TouchPhase.Ended });
-        StandInHost.Step();
-    }
+    protected static void Tap(float y = 540) => Scenes.Tap(y);
 
-    protected static void Enter(GameObject other)
-    {
-        Player.SendMessage("OnTriggerEnter2D", other.GetComponent<Collider2D>());
-        other.SendMessage("OnTriggerEnter2D", Player.GetComponent<Collider2D>());
-        StandInHost.Step();
-    }
+    protected static void Enter(GameObject other) => Scenes.Enter(Player, other);
 
     protected static int Level => SceneManager.sceneCount > 1 ? SceneManager.GetSceneAt(1).buildIndex : -1;
 

@@ -52,22 +52,9 @@ public class LevelObjectsBossTests : World
 
     static Collider2D Col(GameObject go) => go.GetComponent<Collider2D>();
 
-    /// <summary>Both colliders get OnTriggerEnter2D, then a frame runs.</summary>
-    static void Enter(GameObject a, GameObject b)
-    {
-        a.SendMessage("OnTriggerEnter2D", Col(b));
-        b.SendMessage("OnTriggerEnter2D", Col(a));
-        StandInHost.Step();
-    }
+    static void Enter(GameObject a, GameObject b) => Scenes.Enter(a, b);
 
-    static void Tap()
-    {
-        var middle = new Vector2(Screen.width / 2f, Screen.height / 2f);
-        StandInHost.Touches.Add(new Touch { position = middle, phase = TouchPhase.Began });
-        StandInHost.Step();
-        StandInHost.Touches.Add(new Touch { position = middle, phase = TouchPhase.Ended });
-        StandInHost.Step();
-    }
+    static void Tap() => Scenes.Tap();
 
     /// <summary>Frames in which the given bodies travel by their velocity, as the physics would carry them.</summary>
     static void Carry(float seconds, params Rigidbody2D[] bodies)
