@@ -2,12 +2,11 @@ using UnityEngine;
 
 /// <summary>
 /// The boomerang. It follows the cat; StartAttack throws it away from the cat, or at the boss in a
-/// boss fight, and then it flies back.
+/// boss fight (the "Boss"-tagged object), and then it flies back.
 /// </summary>
 public class FollowPlayer : MonoBehaviour
 {
     public Transform player;
-    public Transform boss;
     public bool bossFight;
     public float speed = 12f;
     public float throwDistance = 6f;
@@ -19,7 +18,7 @@ public class FollowPlayer : MonoBehaviour
     {
         if (bossFight)
         {
-            target = boss.position;
+            target = GameObject.FindGameObjectWithTag("Boss").transform.position;
         }
         else
         {

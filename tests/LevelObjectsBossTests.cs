@@ -500,8 +500,8 @@ public class LevelObjectsBossTests : World
 
         // In a boss fight it is thrown at the boss 0.3 s later; the level end puts it back and hides it.
         var boss = new GameObject("Boss").transform;
+        boss.tag = "Boss";
         boss.position = new Vector3(5, 3, 1);
-        boomerang.GetComponent<FollowPlayer>().boss = boss;
         ctrl.bossFightBoomernag();
         StandInHost.Run(0.25f);
         Assert.Equal(home, boomerang.transform.position);
