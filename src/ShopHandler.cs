@@ -18,16 +18,15 @@ public class ShopHandler : MonoBehaviour
     /// </summary>
     public void SpalvosKeitimas(int kodas, int kaina)
     {
-        GameData data = DataCtrl.instance.data;
-        if (data.arNupirktaSpalva[kodas])
+        if (DataCtrl.instance.data.arNupirktaSpalva[kodas])
         {
-            data.zaidejoSpalva = kodas;
+            DataCtrl.instance.data.zaidejoSpalva = kodas;
         }
         else if (Sumoketi(kaina))
         {
-            data.arNupirktaSpalva[kodas] = true;
-            data.zaidejoSpalva = kodas;
-            data.howManyColorsBought++;
+            DataCtrl.instance.data.arNupirktaSpalva[kodas] = true;
+            DataCtrl.instance.data.zaidejoSpalva = kodas;
+            DataCtrl.instance.data.howManyColorsBought++;
             UIScript.Instance.UnlockColorAchievements();
             UIScript.Instance.UnlockTotalBoughtAchievements();
         }
@@ -36,16 +35,15 @@ public class ShopHandler : MonoBehaviour
 
     public void PriedoKeitimas(int kodas, int kaina)
     {
-        GameData data = DataCtrl.instance.data;
-        if (data.arNupirktasPriedas[kodas])
+        if (DataCtrl.instance.data.arNupirktasPriedas[kodas])
         {
-            data.zaidejoPriedas = kodas;
+            DataCtrl.instance.data.zaidejoPriedas = kodas;
         }
         else if (Sumoketi(kaina))
         {
-            data.arNupirktasPriedas[kodas] = true;
-            data.zaidejoPriedas = kodas;
-            data.howManyAccessoriesBought++;
+            DataCtrl.instance.data.arNupirktasPriedas[kodas] = true;
+            DataCtrl.instance.data.zaidejoPriedas = kodas;
+            DataCtrl.instance.data.howManyAccessoriesBought++;
             UIScript.Instance.UnlockAccessoriesAchievements();
             UIScript.Instance.UnlockTotalBoughtAchievements();
         }
@@ -54,16 +52,15 @@ public class ShopHandler : MonoBehaviour
 
     public void KostiumoKeitimas(int kodas, int kaina)
     {
-        GameData data = DataCtrl.instance.data;
-        if (data.arNupirktasKostiumas[kodas])
+        if (DataCtrl.instance.data.arNupirktasKostiumas[kodas])
         {
-            data.zaidejoApranga = kodas;
+            DataCtrl.instance.data.zaidejoApranga = kodas;
         }
         else if (Sumoketi(kaina))
         {
-            data.arNupirktasKostiumas[kodas] = true;
-            data.zaidejoApranga = kodas;
-            data.howManyCostumesBought++;
+            DataCtrl.instance.data.arNupirktasKostiumas[kodas] = true;
+            DataCtrl.instance.data.zaidejoApranga = kodas;
+            DataCtrl.instance.data.howManyCostumesBought++;
             UIScript.Instance.UnlockCostumesAchievements();
             UIScript.Instance.UnlockTotalBoughtAchievements();
         }

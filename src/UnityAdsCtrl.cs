@@ -54,40 +54,39 @@ public class UnityAdsCtrl : MonoBehaviour
     /// </summary>
     void RewardedVideoAdEnded(ShowResult result)
     {
-        GameData data = DataCtrl.instance.data;
         if (result == ShowResult.Finished)
         {
-            data.howManyAdsWatched++;
+            DataCtrl.instance.data.howManyAdsWatched++;
             UIScript.Instance.UnlockAdsWatched();
 
-            if (data.get15ExtraLives)
+            if (DataCtrl.instance.data.get15ExtraLives)
             {
                 // GameCtrl.Update turns this into 15 lives.
-                data.gotTheExtraLives = true;
-                data.diedAndWatchedAdForExtraLives++;
+                DataCtrl.instance.data.gotTheExtraLives = true;
+                DataCtrl.instance.data.diedAndWatchedAdForExtraLives++;
             }
-            else if (data.doubleCatDollars)
+            else if (DataCtrl.instance.data.doubleCatDollars)
             {
-                data.catDollars += data.catDollarsTotalThisLevel;
-                data.alreadyDoubledCatDollars = true;
+                DataCtrl.instance.data.catDollars += DataCtrl.instance.data.catDollarsTotalThisLevel;
+                DataCtrl.instance.data.alreadyDoubledCatDollars = true;
                 GameCtrl.instance.gotExtraCatDollars();
             }
-            else if (data.doubLivesEnabled)
+            else if (DataCtrl.instance.data.doubLivesEnabled)
             {
                 // menu.Update starts the level, and StartingData doubles the lives.
-                data.doubleTheLives = true;
-                data.calculateTotalLivesLostWithBonus = true;
-                data.timeToStartTheGame = true;
+                DataCtrl.instance.data.doubleTheLives = true;
+                DataCtrl.instance.data.calculateTotalLivesLostWithBonus = true;
+                DataCtrl.instance.data.timeToStartTheGame = true;
             }
-            else if (data.didYouReachTheBoss)
+            else if (DataCtrl.instance.data.didYouReachTheBoss)
             {
                 // The skip-the-boss offer ends the level with the boss not beaten.
                 GameCtrl.instance.LevelCompleted();
             }
         }
 
-        data.get15ExtraLives = false;
-        data.doubleCatDollars = false;
+        DataCtrl.instance.data.get15ExtraLives = false;
+        DataCtrl.instance.data.doubleCatDollars = false;
     }
 
     /// <summary>
