@@ -69,10 +69,11 @@ public class GameCtrl : MonoBehaviour
 
         bf = new BinaryFormatter();
         dataFilePath = Application.persistentDataPath + "/game.dat";
-        // Loading must come before reading targetFPS, since the frame rate comes from the loaded
-        // DataCtrl data.
+        // Loading must come before reading targetFPS, since the frame rate and the resolution come
+        // from the loaded DataCtrl data.
         LoadData();
         Application.targetFrameRate = DataCtrl.instance.data.targetFPS;
+        Screen.SetResolution(DataCtrl.instance.data.ScreenX, DataCtrl.instance.data.ScreenY, true);
     }
 
 

@@ -54,7 +54,7 @@ public class PlayerCtrl : MonoBehaviour
     private float tempPlayerSpeed;
 
     // control choosers
-    bool[] controlChoosers = new bool[20];
+    bool[] controlChoosers = new bool[23];
 
     // control 1
     public bool canFire; // needed to fire a single bullet

@@ -51,6 +51,7 @@ public class SceneManageris : MonoBehaviour
     public ResetSceneMnager resetSceneMnager;
 
     private bool showBOSSText;
+    private Coroutine musicFadeOut;
 
     // Start is called before the first frame update
     void Start()
@@ -183,7 +184,7 @@ public class SceneManageris : MonoBehaviour
             {
                 if (DataCtrl.instance.data.BossBattleOnThisLevel == true)
                 {
-               StartCoroutine(DataCtrl.instance.TylstaMuzika());
+               musicFadeOut = StartCoroutine(DataCtrl.instance.TylstaMuzika());
 
                DataCtrl.instance.data.bossReachedDisablePowerUps = true;
                     
@@ -268,9 +269,8 @@ public class SceneManageris : MonoBehaviour
 
             scene = DataCtrl.instance.data.kelintasBosas;
             showBOSSText = true;
-            // Waits for the fade-out started in OnTriggerEnter2D to reach zero before changing the
-            // clip.
-            yield return new WaitUntil(() => DataCtrl.instance.audioSource.volume <= 0);
+            // Waits for the fade-out started in OnTriggerEnter2D to end before changing the clip.
+            yield return musicFadeOut;
             DataCtrl.instance.audioSource.clip = DataCtrl.instance.bosoMuzika;
             DataCtrl.instance.audioSource.Play();
             StartCoroutine(DataCtrl.instance.GarsejaMuzika());

@@ -222,14 +222,14 @@ public class LevelPlayTests : GameFlow
     {
         StandInHost.ScreenWidth = 1024;
         StandInHost.ScreenHeight = 768;
+        Data.ScreenX = 1024;
+        Data.ScreenY = 768;
         Load(Scenes.MainMenu);
         StandInHost.Step();
         Assert.Equal(43, Data.AspectRatioScreen);
         StartLevel(m => m.level1());
         Tap(384);
         Assert.Equal(1, Data.tapsCount);
-        StandInHost.ScreenWidth = 1920;
-        StandInHost.ScreenHeight = 1080;
     }
 
     [Fact]
@@ -308,6 +308,8 @@ public class LevelPlayTests : GameFlow
         WaitFor(() => Level == 367);
         Assert.True(Data.didYouReachTheBoss && Data.bossReachedDisablePowerUps);
         Assert.Equal(DataCtrl.instance.bosoMuzika, DataCtrl.instance.audioSource.clip);
+        Frames(1);
+        Assert.InRange(DataCtrl.instance.audioSource.volume, Data.musicVolume, Data.musicVolume + 0.07f);
 
         WaitFor(() => GameCtrl.instance.pauseBeforeTipActive);
         Assert.Equal("BOSS", GameCtrl.instance.sceneManageris.EasyModeHelperext.text);
@@ -417,10 +419,15 @@ public class PowerUpAndLevelEndTests : GameFlow
         Assert.True(GameCtrl.instance.sceneManageris.powerUPManager.GetComponent<TextMesh>().color.a > 0.8f);
         Assert.False(GameCtrl.instance.resetSceneGO.activeSelf);
 
+        // Used before the cat reaches the ControlChooser, the skip still ends the level cleanly.
         Find<Router>().SkipScene();
         Assert.Equal(0, Data.skipScenePowerUpsAmount);
         Assert.Equal(new Vector3(0.26f, -36.75f, 1f), Player.transform.position);
         Assert.False(GameCtrl.instance.skipSceneGO.activeSelf);
+        Enter("EndScene");
+        WaitFor(() => Level == Scenes.FirstLevel + 1 && Time.timeScale == 1);
+        Frames(0.5f);
+        Assert.Empty(StandInHost.Errors);
 
         Data.resetScenePowerUpsAmount = 1;
         Data.tapsCount = 3;
@@ -428,7 +435,7 @@ public class PowerUpAndLevelEndTests : GameFlow
         Data.tapsCount = 9;
         Find<Router>().ResetScene();
         WaitFor(() => GameCtrl.instance && GameCtrl.instance.txtTapsCount.text == "3");
-        Assert.Equal(Scenes.FirstLevel, SceneManager.GetSceneAt(1).buildIndex);
+        Assert.Equal(Scenes.FirstLevel + 1, SceneManager.GetSceneAt(1).buildIndex);
         Assert.Equal(2, Data.howManyPowerUpsWereUsed);
     }
 

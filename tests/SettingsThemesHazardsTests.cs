@@ -115,7 +115,9 @@ public class SettingsTests : SettingsThemesHazardsTests
         (Data.ScreenX, Data.targetFPS) = (800, 45); // not listed: no resolution on; not 60: 30 FPS on
         Assert.Equal("00000001", Toggles());
 
-        PlayLevel(); // the pause panel's sliders show them too
+        DataCtrl.instance.LoadData();
+        PlayLevel(); // the game applies the saved choice; the pause panel's sliders show the volumes
+        Assert.Equal((1280, 720, 30), (Screen.width, Screen.height, Application.targetFrameRate));
         var game = GameCtrl.instance;
         Assert.Equal((0.7f, 0.25f), (game.musicSlider.value, game.soundSlider.value));
         (Data.musicVolume, Data.soundVolume) = (0.6f, 0.5f);

@@ -55,6 +55,7 @@ namespace UnityEngine
             Errors.Clear();
             OpenedUrls.Clear();
             QuitRequested = false;
+            (ScreenWidth, ScreenHeight) = (1920, 1080);
             Touches.Clear();
             Keys.Clear();
             Array.Clear(mouseHeld, 0, 3);
@@ -276,6 +277,7 @@ namespace UnityEngine
     {
         public static int width => StandInHost.ScreenWidth;
         public static int height => StandInHost.ScreenHeight;
+        public static void SetResolution(int width, int height, bool fullscreen) => (StandInHost.ScreenWidth, StandInHost.ScreenHeight) = (width, height);
     }
 }
 
