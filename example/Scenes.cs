@@ -12,7 +12,7 @@ using UnityEngine.UI;
 public static class Scenes
 {
     public const int Boot = 0, Store = 1, LevelSelect = 2, Game = 3, FirstLevel = 4, Settings = 370,
-        MainMenu = 372, GameOver = 373, Comic = 374, BuyExtra = 375;
+        Restart = 371, MainMenu = 372, GameOver = 373, Comic = 374, BuyExtra = 375;
     public const int GroundLayer = 9;
 
     /// <summary>Level kinds: a scene name part (its tip) and the control scheme of its marker.</summary>
@@ -32,6 +32,7 @@ public static class Scenes
         StandInHost.AddScene(Boot, "Boot", BuildBoot);
         StandInHost.AddScene(MainMenu, "MainMenu", () => BuildMenu(null));
         StandInHost.AddScene(LevelSelect, "LevelSelect", () => BuildMenu(BuildLevelSelect));
+        StandInHost.AddScene(Restart, "LevelSelectRestart", () => BuildMenu(BuildRestart));
         StandInHost.AddScene(Store, "Store", () => BuildMenu(BuildStore));
         StandInHost.AddScene(Settings, "Settings", () => BuildMenu(m => Wire(m.gameObject.AddComponent<SettingsSound>())));
         StandInHost.AddScene(GameOver, "GameOver", () => BuildMenu(null));
@@ -169,9 +170,17 @@ public static class Scenes
     {
         m.randomModePlanetUMeniu = Wire(m.gameObject.AddComponent<RandomModePlanetuMeniu>());
         var unlocker = m.gameObject.AddComponent<LevelsUnlocker>();
-        unlocker.btnLevels = Enumerable.Range(1, 13).Select(i => Make("level" + i, m.transform).AddComponent<Button>()).ToArray();
-        unlocker.locks = Enumerable.Range(1, 13).Select(i => Make("lock" + i, m.transform).AddComponent<SpriteRenderer>()).ToArray();
+        unlocker.btnLevels = Enumerable.Range(1, 14).Select(i => Make("level" + i, m.transform).AddComponent<Button>()).ToArray();
+        unlocker.locks = Enumerable.Range(1, 14).Select(i => Make("lock" + i, m.transform).AddComponent<SpriteRenderer>()).ToArray();
         foreach (var b in unlocker.btnLevels) b.enabled = false;
+    }
+
+    // The level select that a level's restart opens: it reopens the last level's popup.
+    static void BuildRestart(menu m)
+    {
+        BuildLevelSelect(m);
+        var info = m.gameObject.AddComponent<RestartLevelInfo>();
+        typeof(RestartLevelInfo).GetField("menu", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(info, m);
     }
 
     static void BuildStore(menu m)
@@ -194,6 +203,8 @@ public static class Scenes
         var comic = Make("Komiksas").AddComponent<Komiksas>();
         comic.fadingScreenCtrl = UnityEngine.Object.FindObjectOfType<FadingScreenCtrl>();
         Wire(comic);
+        foreach (var f in typeof(Komiksas).GetFields().Where(f => f.FieldType == typeof(Animator)))
+            ((Animator)f.GetValue(comic)).enabled = false;
     }
 
     static void BuildGame()
@@ -266,8 +277,9 @@ public static class Scenes
         ctrl.multiplier = 800;
         ctrl.feetRadius = 0.2f;
         ctrl.whatIsGround = 1 << GroundLayer;
-        ctrl.feet = Make("feet", player.transform).transform;
+        ctrl.feet = Make("feet", player.transform, "PlayerFeet").transform;
         ctrl.feet.localPosition = new Vector3(0, -0.6f, 0);
+        Box<CircleCollider2D>(ctrl.feet.gameObject, Vector2.zero).radius = ctrl.feetRadius;
 
         ctrl.canvass = Make("Canvas", player.transform);
         Make("Power Bar", ctrl.canvass.transform).AddComponent<Slider>();
@@ -285,8 +297,9 @@ public static class Scenes
         Wire(head);
 
         ctrl.jetpack = Layer("jetpack", player).gameObject;
-        ctrl.boomerang = Make("boomerang");
+        ctrl.boomerang = Make("boomerang", null, "Bullet");
         ctrl.boomerang.AddComponent<SpriteRenderer>();
+        Box<CircleCollider2D>(ctrl.boomerang, Vector2.zero);
         ctrl.boomerang.AddComponent<FollowPlayer>().player = player.transform;
         ctrl.boomerang.SetActive(false);
         ctrl.pointA = Make("pointA");
@@ -311,7 +324,8 @@ public static class Scenes
         return sr;
     }
 
-    // A level scene: its ground, the control-scheme marker, the trigger that applies it, and a CatDollar.
+    // A level scene: its ground, the control-scheme marker (a boss fight's is the boomerang's), the
+    // trigger that applies it, and a CatDollar.
     static void BuildLevel(int index)
     {
         var ground = Make("Ground");
@@ -319,11 +333,8 @@ public static class Scenes
         ground.AddComponent<BoxCollider2D>().size = new Vector2(80, 1);
         ground.transform.position = new Vector3(10, -2.7f, 0);
 
-        if (index < 364)
-        {
-            var marker = Make("PlayerControllerSelector").AddComponent<PlayerControllerSelector>();
-            marker.controlChooseris[SchemeOf(index)] = true;
-        }
+        var marker = Make("PlayerControllerSelector").AddComponent<PlayerControllerSelector>();
+        marker.controlChooseris[index < 364 ? SchemeOf(index) : 0] = true;
         var chooser = Make("ControlChooser", null, "ControlChooser");
         Box<BoxCollider2D>(chooser, new Vector2(1, 10));
         chooser.transform.position = new Vector3(-6, 0, 0);

@@ -151,24 +151,22 @@ public class DataAndMenuTests : GameFlow
     public void LockedLevelsAndReopeningTheLastLevelsPopup()
     {
         Data.howManyLevelsUnlocked = 1;
-        Data.whichLevelToCheckForStars = 5;
-        Scenes.Register();
-        StandInHost.AddScene(Scenes.LevelSelect, "LevelSelect", () =>
-        {
-            var m = Scenes.Wire(new GameObject("menu").AddComponent<menu>());
-            var info = new GameObject("info");
-            info.AddComponent<RestartLevelInfo>();
-            typeof(RestartLevelInfo).GetField("menu", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(info.GetComponent<RestartLevelInfo>(), m);
-            var unlocker = new GameObject("unlocker").AddComponent<LevelsUnlocker>();
-            unlocker.btnLevels = Enumerable.Range(0, 3).Select(i => new GameObject().AddComponent<UnityEngine.UI.Button>()).ToArray();
-            unlocker.locks = Enumerable.Range(0, 3).Select(i => new GameObject().AddComponent<SpriteRenderer>()).ToArray();
-        });
+        Data.showKomiksa = false;
         Load(Scenes.LevelSelect);
         Frames(0.1f);
-        Assert.Equal("Reach the boss with more than 15 lives", Find<menu>().objectiveOne.text);
         var locks = Find<LevelsUnlocker>().locks;
         Assert.False(locks[0].enabled || locks[1].enabled);
         Assert.True(locks[2].enabled);
+
+        // With every level unlocked, the restart of level 5 reopens its popup.
+        Data.howManyLevelsUnlocked = 13;
+        StartLevel(m => m.level5());
+        Find<Router>().btnReloadScene();
+        WaitFor(() => Active == Scenes.Restart);
+        Frames(0.1f);
+        Assert.Equal("Reach the boss with more than 15 lives", Find<menu>().objectiveOne.text);
+        Assert.DoesNotContain(Find<LevelsUnlocker>().locks, l => l.enabled);
+        Assert.Empty(StandInHost.Errors);
     }
 }
 
@@ -308,6 +306,9 @@ public class LevelPlayTests : GameFlow
         WaitFor(() => Level == 367);
         Assert.True(Data.didYouReachTheBoss && Data.bossReachedDisablePowerUps);
         Assert.Equal(DataCtrl.instance.bosoMuzika, DataCtrl.instance.audioSource.clip);
+        Enter("ControlChooser"); // the boss fight's scheme: the boomerang
+        Assert.True(Player.GetComponent<PlayerCtrl>().boomerang.activeSelf);
+        Assert.Empty(StandInHost.Errors);
         Frames(1);
         Assert.InRange(DataCtrl.instance.audioSource.volume, Data.musicVolume, Data.musicVolume + 0.07f);
 

@@ -145,8 +145,6 @@ public class LevelObjectsBossTests : World
         var cat = Cat(1);
         var body = cat.GetComponent<Rigidbody2D>();
         var feet = cat.GetComponent<PlayerCtrl>().feet.gameObject;
-        feet.tag = "PlayerFeet";
-        feet.AddComponent<CircleCollider2D>().isTrigger = true;
 
         var platform = Make("Platform", 4, -2);
         platform.AddComponent<Rigidbody2D>();
@@ -434,7 +432,6 @@ public class LevelObjectsBossTests : World
         boss.aktyvuotMinas.enabled = boss.aktyvuotSpyglius.enabled = false;
         Scenes.Wire(boss);
         Make("Bounce", -5, -1, "GroundBounce");
-        Make("Bullet", 0, -1, "Bullet");
     }
 
     [Fact]
@@ -444,7 +441,7 @@ public class LevelObjectsBossTests : World
         var boss = UnityEngine.Object.FindObjectOfType<SimpleMovementBoss>();
         var body = boss.GetComponent<Rigidbody2D>();
         var cat = Tagged("Player");
-        var bullet = GameObject.Find("Bullet");
+        var bullet = cat.GetComponent<PlayerCtrl>().boomerang; // the cat's boomerang is its Bullet
         Assert.Equal(270, cat.GetComponent<PlayerCtrl>().playerSpeed);
         Assert.Equal(new Vector2(-4, 0), body.velocity);
 

@@ -230,7 +230,6 @@ public class ComicIntroTests : SettingsThemesHazardsTests
         Load(Scenes.Comic);
         var c = Find<Komiksas>();
         var panels = new[] { c.pirmasAnim, c.antrasAnim, c.treciasAnim, c.ketvirtasAnim, c.stumdymoAnim, c.penktasAnim, c.sestasAnim, c.septintasAnim };
-        foreach (var a in panels) a.enabled = false; // as the scene file holds them
         var cover = Find<FadingScreenCtrl>().GetComponent<Image>();
         var shown = new float[panels.Length];
         float pushed = 0, loaded = 0;

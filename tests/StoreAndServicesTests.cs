@@ -251,9 +251,11 @@ public class AdRewardTests : World
     public void After_a_loss_the_menu_plays_the_video_ad_then_uncovers_itself()
     {
         var d = ServicesStage.Boot();
-        d.reikiaRodytAdNesPralose = true;
+        ServicesStage.Play();
         int shown = Advertisement.StandInShown.Count;
-        ServicesStage.Load(Scenes.MainMenu);
+        ServicesStage.Find<Router>().btnReloadSceneSuAd(); // the restart after a loss
+        for (int i = 0; i < 600 && SceneManager.GetActiveScene().buildIndex != Scenes.Restart; i++) StandInHost.Step();
+        StandInHost.Step();
         var overlay = ServicesStage.Find<menu>().overlayAds;
         Assert.Equal("video", Advertisement.StandInShown.Skip(shown).Single());
         Assert.False(d.reikiaRodytAdNesPralose);
