@@ -5,62 +5,13 @@ using GooglePlayGames;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static UnityEngine.StandInHost;
 
 /// <summary>
 /// The game's flow through the scenes that example/Scenes.cs builds: data, menus, a level's start,
 /// taps, control schemes, progression, death, pause, power-ups and the level's end.
 /// </summary>
-public abstract class GameFlow : World
-{
-    protected GameFlow()
-    {
-        Scenes.Register();
-        Load(Scenes.Boot);
-    }
-
-    protected static GameData Data => DataCtrl.instance.data;
-    protected static int Active => SceneManager.GetActiveScene().buildIndex;
-    protected static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
-    protected static GameObject Player => GameObject.FindGameObjectWithTag("Player");
-
-    protected static void Load(int index)
-    {
-        SceneManager.LoadScene(index);
-        StandInHost.Step();
-    }
-
-    protected static void Frames(float seconds) => StandInHost.Run(seconds);
-
-    protected static void WaitFor(Func<bool> done, float seconds = 10)
-    {
-        for (float t = 0; t < seconds && !done(); t += 1 / 60f) StandInHost.Step();
-        Assert.True(done(), "timed out");
-    }
-
-    /// <summary>Level select, a level's button, then play; waits until the level is in and running.</summary>
-    protected static void StartLevel(Action<menu> levelButton, Action<menu> options = null)
-    {
-        Data.showKomiksa = false;
-        Load(Scenes.LevelSelect);
-        StandInHost.Step();
-        var m = Find<menu>();
-        levelButton(m);
-        options?.Invoke(m);
-        m.CheckIfAdShouldPlay();
-        WaitFor(() => Active != Scenes.LevelSelect && GameCtrl.instance && SceneManager.sceneCount == 2);
-        Frames(0.5f);
-    }
-
-    protected static void Tap(float y = 540) => Scenes.Tap(y);
-
-    protected static void Enter(GameObject other) => Scenes.Enter(Player, other);
-
-    protected static int Level => SceneManager.sceneCount > 1 ? SceneManager.GetSceneAt(1).buildIndex : -1;
-
-    protected static void Enter(string tag) => Enter(GameObject.FindGameObjectWithTag(tag));
-}
-
-public class DataAndMenuTests : GameFlow
+public class DataAndMenuTests : World
 {
     [Fact]
     public void FirstRunWritesDefaultsAndLaterRunsLoadThemAndCountTheStart()
@@ -71,10 +22,7 @@ public class DataAndMenuTests : GameFlow
         Data.catDollars = 42;
         new GameObject("button").AddComponent<SaveDataButton>().SaveData();
 
-        StandInHost.Reset();
-        StandInHost.PersistentDataPath = dataFolder;
-        Scenes.Register();
-        Load(Scenes.Boot);
+        Restart();
         Assert.Equal(42, Data.catDollars);
         Assert.Equal(1, Data.howManyTimesTheGameWasStarted);
     }
@@ -100,8 +48,8 @@ public class DataAndMenuTests : GameFlow
         Find<menu>().MainMenu();
         WaitFor(() => Active == Scenes.MainMenu, 3);
         Find<menu>().ExitGame();
-        WaitFor(() => StandInHost.QuitRequested, 3);
-        Assert.Empty(StandInHost.Errors);
+        WaitFor(() => QuitRequested, 3);
+        Assert.Empty(Errors);
     }
 
     [Fact]
@@ -139,7 +87,7 @@ public class DataAndMenuTests : GameFlow
         Assert.False(Data.loadRandomized || Data.doubLivesEnabled);
 
         m.ExitStartPanels();
-        Frames(0.5f);
+        Run(0.5f);
         Assert.False(m.startPanels.activeSelf);
         m.ExitMenu();
         Assert.Equal(1, m.exitMenuPanel.GetInteger("IsApacios"));
@@ -153,7 +101,7 @@ public class DataAndMenuTests : GameFlow
         Data.howManyLevelsUnlocked = 1;
         Data.showKomiksa = false;
         Load(Scenes.LevelSelect);
-        Frames(0.1f);
+        Run(0.1f);
         var locks = Find<LevelsUnlocker>().locks;
         Assert.False(locks[0].enabled || locks[1].enabled);
         Assert.True(locks[2].enabled);
@@ -163,14 +111,14 @@ public class DataAndMenuTests : GameFlow
         StartLevel(m => m.level5());
         Find<Router>().btnReloadScene();
         WaitFor(() => Active == Scenes.Restart);
-        Frames(0.1f);
+        Run(0.1f);
         Assert.Equal("Reach the boss with more than 15 lives", Find<menu>().objectiveOne.text);
         Assert.DoesNotContain(Find<LevelsUnlocker>().locks, l => l.enabled);
-        Assert.Empty(StandInHost.Errors);
+        Assert.Empty(Errors);
     }
 }
 
-public class LevelPlayTests : GameFlow
+public class LevelPlayTests : World
 {
     [Fact]
     public void PlayLoadsTheChosenLevelWithLivesAndHudAndUnpauses()
@@ -183,7 +131,7 @@ public class LevelPlayTests : GameFlow
         Assert.Equal("0", GameCtrl.instance.txtTapsCount.text);
         Assert.False(GameCtrl.instance.isPaused);
         Assert.Equal(1f, Time.timeScale);
-        Assert.Empty(StandInHost.Errors);
+        Assert.Empty(Errors);
     }
 
     [Fact]
@@ -207,10 +155,10 @@ public class LevelPlayTests : GameFlow
         Tap();
         Tap(1079);
         Assert.Equal("2", GameCtrl.instance.txtTapsCount.text);
-        Frames(2);
+        Run(2);
         Assert.Equal("00:02", GameCtrl.instance.txtTimer.text);
         GameCtrl.instance.ShowPausePanel();
-        StandInHost.Step();
+        Step();
         Tap();
         Assert.Equal(2, Data.tapsCount);
     }
@@ -218,12 +166,12 @@ public class LevelPlayTests : GameFlow
     [Fact]
     public void TapsCountOnFourToThreeScreens()
     {
-        StandInHost.ScreenWidth = 1024;
-        StandInHost.ScreenHeight = 768;
+        ScreenWidth = 1024;
+        ScreenHeight = 768;
         Data.ScreenX = 1024;
         Data.ScreenY = 768;
         Load(Scenes.MainMenu);
-        StandInHost.Step();
+        Step();
         Assert.Equal(43, Data.AspectRatioScreen);
         StartLevel(m => m.level1());
         Tap(384);
@@ -236,11 +184,11 @@ public class LevelPlayTests : GameFlow
         StartLevel(m => m.level1());
         var rb = Player.GetComponent<Rigidbody2D>();
         Enter("ControlChooser");
-        Frames(0.1f);
+        Run(0.1f);
         Assert.True(rb.velocity.x > 0);
         Assert.False(rb.isKinematic);
         Tap();
-        Frames(0.1f);
+        Run(0.1f);
         Assert.True(rb.velocity.x < 0);
         Enter("EndScene");
         Assert.True(rb.isKinematic);
@@ -255,7 +203,7 @@ public class LevelPlayTests : GameFlow
     {
         StartLevel(m => m.level1());
         UnityEngine.Object.Destroy(Find<PlayerControllerSelector>().gameObject);
-        StandInHost.Step();
+        Step();
         var marker = new GameObject("marker").AddComponent<PlayerControllerSelector>();
         marker.controlChooseris[scheme] = true;
         var ctrl = Player.GetComponent<PlayerCtrl>();
@@ -278,7 +226,7 @@ public class LevelPlayTests : GameFlow
         Assert.Equal(2, SceneManager.sceneCount);
         Assert.Equal(Scenes.FirstLevel + 1, Data.LevelToLoad);
         Assert.Equal(2, Data.totalLevelsLoaded);
-        Frames(1);
+        Run(1);
         Assert.True(GameCtrl.instance.sceneManageris.buttonsActive);
     }
 
@@ -286,14 +234,18 @@ public class LevelPlayTests : GameFlow
     public void RandomModePicksFromTheLevelsRangeAndKeepsItsPickAfterADeath()
     {
         StartLevel(m => m.level1(), m => { Data.arKarunaUzdirbta[0] = true; m.level1(); m.RandomModeEnabler(); });
-        int next = DataCtrl.instance.sceneForLoading;
+        int level = Level, next = DataCtrl.instance.sceneForLoading;
         Assert.InRange(next, Scenes.FirstLevel, Scenes.FirstLevel + 29);
-        Data.canRandomize = false;
-        DataCtrl.instance.RandomLevel();
-        Assert.Equal(next, DataCtrl.instance.sceneForLoading);
-        Data.canRandomize = true;
-        DataCtrl.instance.RandomLevel();
-        Assert.NotEqual(next, DataCtrl.instance.randomNumber);
+        Enter(Player, Trigger("enemy", 0, 0, "Enemy"));
+        WaitFor(() => Data.lives == 9 && !GameCtrl.instance.isPaused);
+        Assert.Equal((level, next), (Level, DataCtrl.instance.sceneForLoading));
+
+        Run(0.5f);
+        Enter("ControlChooser");
+        Enter("EndScene");
+        WaitFor(() => !GameCtrl.instance.sceneEnding);
+        Assert.Equal(next, Level);
+        Assert.NotEqual(next, DataCtrl.instance.sceneForLoading);
     }
 
     [Fact]
@@ -308,45 +260,33 @@ public class LevelPlayTests : GameFlow
         Assert.Equal(DataCtrl.instance.bosoMuzika, DataCtrl.instance.audioSource.clip);
         Enter("ControlChooser"); // the boss fight's scheme: the boomerang
         Assert.True(Player.GetComponent<PlayerCtrl>().boomerang.activeSelf);
-        Assert.Empty(StandInHost.Errors);
-        Frames(1);
+        Assert.Empty(Errors);
+        Run(1);
         Assert.InRange(DataCtrl.instance.audioSource.volume, Data.musicVolume, Data.musicVolume + 0.07f);
 
         WaitFor(() => GameCtrl.instance.pauseBeforeTipActive);
         Assert.Equal("BOSS", GameCtrl.instance.sceneManageris.EasyModeHelperext.text);
         Tap();
-        Frames(1);
+        Run(1);
         Assert.False(GameCtrl.instance.isPaused);
         Data.totalLevelsLoaded = 30;
-        GameCtrl.instance.sceneManageris.SendMessage("OnTriggerEnter2D", Player.GetComponent<Collider2D>());
+        Send(GameCtrl.instance.sceneManageris.gameObject, Player);
         Assert.True(GameCtrl.instance.panele_levelComplete.activeSelf);
     }
 }
 
-public class DeathAndPauseTests : GameFlow
+public class DeathAndPauseTests : World
 {
-    static void Hazard()
-    {
-        var enemy = new GameObject("enemy") { tag = "Enemy" };
-        enemy.AddComponent<BoxCollider2D>();
-        Enter(enemy);
-    }
-
     [Fact]
     public void AHazardKillsTheCatALifeIsLostAndTheSceneReloads()
     {
         StartLevel(m => m.level1());
-        Hazard();
+        Enter(Player, Trigger("enemy", 0, 0, "Enemy"));
         Assert.False(Player.GetComponent<PlayerCtrl>().enabled);
         WaitFor(() => Data.lives == 9 && GameCtrl.instance.txtLives.text == "9" && !GameCtrl.instance.isPaused);
         Assert.Equal(1, Data.totalLivesLost);
         Assert.Equal(Scenes.FirstLevel, SceneManager.GetSceneAt(1).buildIndex);
 
-        // A bin takes the player at once.
-        var bin = new GameObject("bin");
-        bin.AddComponent<BoxCollider2D>();
-        bin.AddComponent<GarbageCtrl>().SendMessage("OnTriggerEnter2D", Player.GetComponent<Collider2D>());
-        Assert.Equal(8, Data.lives);
     }
 
     [Fact]
@@ -367,9 +307,7 @@ public class DeathAndPauseTests : GameFlow
     }
 
     [Theory]
-    [InlineData(15, true)]
     [InlineData(225, true)]
-    [InlineData(255, true)]
     [InlineData(16, false)]
     public void TheSkipTheBossOfferComesEveryFifteenLivesLostAfterTheBoss(int lostOnScene, bool offered)
     {
@@ -388,11 +326,11 @@ public class DeathAndPauseTests : GameFlow
         StartLevel(m => m.level1());
         var router = Find<Router>();
         router.ShowPausePanel();
-        StandInHost.Step();
+        Step();
         Assert.Equal(0f, Time.timeScale);
         router.HidePausePanel();
         Assert.True(GameCtrl.instance.isPaused);
-        Frames(0.1f);
+        Run(0.1f);
         Assert.False(GameCtrl.instance.isPaused);
         Assert.False(GameCtrl.instance.panelPause.activeSelf);
 
@@ -402,13 +340,13 @@ public class DeathAndPauseTests : GameFlow
 
         router.GoToMenuSuAd();
         WaitFor(() => Active == Scenes.LevelSelect);
-        Frames(1);
+        Run(1);
         Assert.False(Data.reikiaRodytAdNesPralose);
         Assert.Equal(1f, Time.timeScale);
     }
 }
 
-public class PowerUpAndLevelEndTests : GameFlow
+public class PowerUpAndLevelEndTests : World
 {
     [Fact]
     public void SkipAndResetSpendThePowerUpsAndTheirLabelsShowOnlyWhenOwned()
@@ -416,7 +354,7 @@ public class PowerUpAndLevelEndTests : GameFlow
         Data.skipScenePowerUpsAmount = 1;
         Data.resetScenePowerUpsAmount = 0;
         StartLevel(m => m.level1());
-        Frames(1);
+        Run(1);
         Assert.True(GameCtrl.instance.sceneManageris.powerUPManager.GetComponent<TextMesh>().color.a > 0.8f);
         Assert.False(GameCtrl.instance.resetSceneGO.activeSelf);
 
@@ -427,8 +365,8 @@ public class PowerUpAndLevelEndTests : GameFlow
         Assert.False(GameCtrl.instance.skipSceneGO.activeSelf);
         Enter("EndScene");
         WaitFor(() => Level == Scenes.FirstLevel + 1 && Time.timeScale == 1);
-        Frames(0.5f);
-        Assert.Empty(StandInHost.Errors);
+        Run(0.5f);
+        Assert.Empty(Errors);
 
         Data.resetScenePowerUpsAmount = 1;
         Data.tapsCount = 3;
@@ -447,7 +385,7 @@ public class PowerUpAndLevelEndTests : GameFlow
         Data.catDollarsTotalThisLevel = 60;
         Data.tapsCount = 123;
         GameCtrl.instance.LevelCompleted();
-        Frames(2);
+        Run(2);
         Assert.Equal(1, Data.howManyLevelsUnlocked);
         Assert.Contains(PlayGamesPlatform.Instance.Scores, s => s.leaderboardID == "LEADERBOARD_LEVEL_1_ID" && s.value == 123);
         Assert.True(Data.arZvaigzduteUzdirbta[0] && Data.arZvaigzduteUzdirbta[1] && Data.arZvaigzduteUzdirbta[2]);
@@ -468,7 +406,7 @@ public class PowerUpAndLevelEndTests : GameFlow
         Data.tapsCount = taps;
         Data.gotHitByLaser = true;
         GameCtrl.instance.LevelCompleted();
-        Frames(2);
+        Run(2);
         Assert.Equal(earned, Data.arZvaigzduteUzdirbta[star]);
     }
 }

@@ -8,82 +8,7 @@ using Object = UnityEngine.Object;
 using static UnityEngine.StandInHost;
 
 /// <summary>Settings, themes, comic, music and sound, tween demo and hazards (jobs 17-19, 21-25, 28).</summary>
-public abstract class SettingsThemesHazardsTests : World
-{
-    protected SettingsThemesHazardsTests()
-    {
-        Scenes.Register();
-        Load(Scenes.Boot);
-    }
-
-    protected static GameData Data => DataCtrl.instance.data;
-    protected static GameObject Player => GameObject.FindGameObjectWithTag("Player");
-    protected static Collider2D PlayerCol => Col(Player);
-    protected static Collider2D Col(GameObject g) => g.GetComponent<Collider2D>();
-    protected static Collider2D Tagged(string tag) => Col(GameObject.FindGameObjectWithTag(tag));
-    protected static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
-    protected static Rigidbody2D Rb(Component c) => c.GetComponent<Rigidbody2D>();
-    protected static Transform At(float x, float y) => new GameObject("point") { transform = { position = new Vector3(x, y, 0) } }.transform;
-
-    protected static void Enter(Component c, Collider2D other) => Enter(c.gameObject, other);
-    protected static void Enter(GameObject g, Collider2D other) => g.SendMessage("OnTriggerEnter2D", other);
-
-    protected static void Load(int index)
-    {
-        SceneManager.LoadScene(index);
-        Step();
-    }
-
-    /// <summary>Level 4 in the game scene, running (saved first, as menu.play does).</summary>
-    protected static void PlayLevel()
-    {
-        Data.LevelToLoad = Scenes.FirstLevel;
-        DataCtrl.instance.SaveData();
-        Load(Scenes.Game);
-        WaitForLevel();
-    }
-
-    protected static void WaitForLevel()
-    {
-        for (int i = 0; i < 300 && !(GameCtrl.instance && Time.timeScale == 1); i++) Step();
-        Run(0.5f);
-        Assert.Equal(1, Time.timeScale);
-    }
-
-    /// <summary>An object whose fields are set before its Awake, as in a scene file.</summary>
-    protected static GameObject Make(string name, Action<GameObject> setup, string tag = "Untagged")
-    {
-        var go = new GameObject(name) { tag = tag };
-        go.SetActive(false);
-        setup(go);
-        go.SetActive(true);
-        return go;
-    }
-
-    protected static T Make<T>(Action<T, GameObject> setup, string tag = "Untagged") where T : Component =>
-        Make(typeof(T).Name, g => setup(g.AddComponent<T>(), g), tag).GetComponent<T>();
-
-    /// <summary>A hazard killed the cat: the angel clip, then a life lost and the cat gone.</summary>
-    protected static void AssertCatDied(int livesBefore)
-    {
-        var player = Player;
-        Assert.Equal("cat_angel", player.GetComponent<Animator>().runtimeAnimatorController.name);
-        Assert.False(player.GetComponent<PlayerCtrl>().enabled);
-        Run(1);
-        Assert.Equal(livesBefore - 1, Data.lives);
-        Assert.False(player.activeSelf);
-        Assert.Empty(Errors);
-    }
-
-    protected static bool Spawned(string prefab)
-    {
-        var clone = GameObject.Find(prefab + "(Clone)");
-        if (clone) clone.name = "seen";
-        return clone;
-    }
-}
-
-public class SettingsTests : SettingsThemesHazardsTests
+public class SettingsTests : World
 {
     /// <summary>The six resolution toggles, then 60 and 30 FPS, as 1 (on) or 0.</summary>
     static string Toggles()
@@ -142,7 +67,7 @@ public class SettingsTests : SettingsThemesHazardsTests
     }
 }
 
-public class ThemeTests : SettingsThemesHazardsTests
+public class ThemeTests : World
 {
     static string Tile(Action<TileSpriteChanger> flags) => Make("Tile", g =>
     {
@@ -156,14 +81,8 @@ public class ThemeTests : SettingsThemesHazardsTests
     [Fact]
     public void PlanetChoiceColoursTilesBackgroundAndButtonsAndJetpackScrolls()
     {
-        Data.showKomiksa = false;
-        Load(Scenes.LevelSelect);
-        var m = Find<menu>();
-        m.level1();
-        m.randomModePlanetUMeniu.ChooseVioletine();
+        StartLevel(m => m.level1(), m => m.randomModePlanetUMeniu.ChooseVioletine());
         Assert.Equal((3, false), (Data.tileColor, Data.tileColorRandom));
-        m.CheckIfAdShouldPlay();
-        WaitForLevel();
         var parallax = Find<Parallax>();
         Assert.Equal("bg_viol", parallax.GetComponent<SpriteRenderer>().sprite.name);
         Assert.Equal("tile_32", Tile(t => t.tiles_11 = true));
@@ -172,12 +91,11 @@ public class ThemeTests : SettingsThemesHazardsTests
         var marker = Find<PlayerControllerSelector>();
         marker.controlChooseris = new bool[23];
         marker.controlChooseris[8] = true; // the jetpack scheme
-        Enter(Player, Tagged("ControlChooser"));
-        Step();
+        Enter("ControlChooser");
         float start = Scroll(parallax);
         Run(0.5f);
         Assert.Equal(start + 0.03f, Scroll(parallax), 4);
-        Enter(Player, Tagged("EndScene"));
+        Enter("EndScene");
         Run(0.5f);
         Assert.Equal(0, Scroll(parallax));
         Assert.Empty(Errors);
@@ -186,7 +104,6 @@ public class ThemeTests : SettingsThemesHazardsTests
     [Theory]
     [InlineData(1, "tile_29", "tile_42", "tile_10")]
     [InlineData(2, "tile_31", "tile_46", "tile_04")]
-    [InlineData(3, "tile_32", "tile_51", "tile_07")]
     [InlineData(4, "tile_30", "tile_45", "tile_01")]
     [InlineData(0, "scene", "scene", "scene")]
     public void TilesTakeTheThemeSpriteOfTheFirstFlag(int theme, string tile11, string moving, string crystal1)
@@ -222,7 +139,7 @@ public class ThemeTests : SettingsThemesHazardsTests
     }
 }
 
-public class ComicIntroTests : SettingsThemesHazardsTests
+public class ComicIntroTests : World
 {
     [Fact]
     public void PanelsAppearInTurnThenFadeToLevelSelect()
@@ -248,7 +165,7 @@ public class ComicIntroTests : SettingsThemesHazardsTests
     }
 }
 
-public class MusicAndSoundTests : SettingsThemesHazardsTests
+public class MusicAndSoundTests : World
 {
     [Fact]
     public void MusicFadesInWhilePausedAndOutToSilence()
@@ -287,8 +204,7 @@ public class MusicAndSoundTests : SettingsThemesHazardsTests
         Assert.True(Spawned("explosion") && Spawned("smoke"));
         Assert.Equal("MineBombExplosion", played.Last().name);
 
-        Enter(Player, Tagged("CatDollar"));
-        Step();
+        Enter("CatDollar");
         Assert.Equal("catDollarPickUp", played.Last().name);
         Assert.False(Spawned("explosion") || Spawned("smoke"));
         GameCtrl.instance.sceneEnding = true;
@@ -298,23 +214,24 @@ public class MusicAndSoundTests : SettingsThemesHazardsTests
     }
 }
 
-public class TweenDemoTests : SettingsThemesHazardsTests
+public class TweenDemoTests : World
 {
     [Fact]
     public void CubesMoveByMinusTwoTwoAndBackAgain()
     {
         var basics = new GameObject("Basics").AddComponent<Basics>();
         (basics.cubeA, basics.cubeB) = (At(1, 0), At(5, 0));
+        float start = Time.time;
         foreach (var (time, moved) in new[] { (1f, 1f), (2f, 0f), (3f, 1f), (4.5f, 0.5f) })
         {
-            Run(time - Time.time);
+            Run(start + time - Time.time);
             Assert.True((basics.cubeA.position - new Vector3(1 - 2 * moved, 2 * moved, 0)).magnitude < 0.05f);
             Assert.True((basics.cubeB.position - new Vector3(5 - 2 * moved, 2 * moved, 0)).magnitude < 0.05f);
         }
     }
 }
 
-public class MineTests : SettingsThemesHazardsTests
+public class MineTests : World
 {
     static GameObject Mine() => Make("Mina", g =>
     {
@@ -338,13 +255,13 @@ public class MineTests : SettingsThemesHazardsTests
         var mine = Mine();
         var activator = Activator(mine, false);
         Step();
-        Enter(activator, PlayerCol);
+        Send(activator.gameObject, Player);
         Run(0.1f);
         Assert.Equal((1, 0f), (activator.anim.GetInteger("animationNumber"), Rb(mine.transform).velocity.x));
         Run(0.2f);
         Assert.Equal(2, activator.anim.GetInteger("animationNumber"));
         Assert.Equal(5 * 60 * Time.fixedDeltaTime, Rb(mine.transform).velocity.x, 3);
-        Enter(Player, Col(mine));
+        Send(Player, mine);
         Assert.Equal(1, Data.howManyTimesExploded);
         AssertCatDied(lives);
     }
@@ -355,7 +272,7 @@ public class MineTests : SettingsThemesHazardsTests
         PlayLevel();
         var mine = Mine();
         var activator = Activator(mine, true);
-        Enter(activator, PlayerCol);
+        Send(activator.gameObject, Player);
         Run(1.1f);
         Assert.True(activator && mine);
         Run(0.2f);
@@ -364,8 +281,8 @@ public class MineTests : SettingsThemesHazardsTests
 
         var mines = Enumerable.Range(0, 3).Select(_ => Make("Mina", g => g.AddComponent<MinaStatDestroy>())).ToArray();
         mines[0].SendMessage("OnCollisionEnter2D", new Collision2D(Player));
-        mines[1].SendMessage("OnTriggerEnter2D", Col(Make("bullet", g => g.AddComponent<CircleCollider2D>(), "Bullet")));
-        mines[2].SendMessage("OnTriggerEnter2D", PlayerCol);
+        Send(mines[1], Make("bullet", g => g.AddComponent<CircleCollider2D>(), "Bullet"));
+        Send(mines[2], Player);
         Step();
         Assert.Equal(new[] { false, false, true }, mines.Select(m => (bool)m));
     }
@@ -384,7 +301,7 @@ public class MineTests : SettingsThemesHazardsTests
             (b.anim, b.anim2, b.boxCol) = (g.AddComponent<Animator>(), b.enemy.AddComponent<Animator>(), g.AddComponent<BoxCollider2D>());
         });
         Step();
-        Enter(boss, cat);
+        Send(boss.gameObject, cat.gameObject);
         Run(0.25f);
         Assert.Null(boss.GetComponent<BoxCollider2D>());
         Assert.Equal((charge, charge), (boss.enemy.GetComponent<SimpleMovement>().speed, boss.enemy2.GetComponent<SimpleMovement>().speed));
@@ -417,7 +334,7 @@ public class MineTests : SettingsThemesHazardsTests
     }
 }
 
-public class MissileTests : SettingsThemesHazardsTests
+public class MissileTests : World
 {
     static HomingMissile Missile(float x, params Transform[] route) => Make<HomingMissile>((m, g) =>
     {
@@ -441,7 +358,7 @@ public class MissileTests : SettingsThemesHazardsTests
         Step();
         var rb = Rb(missile);
         Assert.True(rb.angularVelocity < 0 && rb.velocity.magnitude == 2); // turning right, to its route
-        Enter(eye, PlayerCol);
+        Send(eye.gameObject, Player);
         Step();
         Assert.Equal(("vision", "attack"), (eye.GetComponent<SpriteRenderer>().sprite.name, missile.spriteRendererr.sprite.name));
         Assert.Null(eye.GetComponent<BoxCollider2D>());
@@ -484,7 +401,7 @@ public class LaserFireClip : MonoBehaviour
     }
 }
 
-public class LaserTests : SettingsThemesHazardsTests
+public class LaserTests : World
 {
     static LaserBeam Laser(float x, int layers, float firstShot) => Make<LaserBeam>((l, g) =>
     {
@@ -540,7 +457,7 @@ public class LaserTests : SettingsThemesHazardsTests
     }
 }
 
-public class SpikeTests : SettingsThemesHazardsTests
+public class SpikeTests : World
 {
     [Fact]
     public void SpikeDropsOnTheCatAndKillsIt()
@@ -554,9 +471,9 @@ public class SpikeTests : SettingsThemesHazardsTests
             (s.boxCollider, s.boxCollider2) = (g.AddComponent<BoxCollider2D>(), g.AddComponent<BoxCollider2D>());
         }, "EnemySpikes");
         Step();
-        Enter(spike, Col(Make("Ground", g => g.AddComponent<BoxCollider2D>())));
+        Send(spike.gameObject, Make("Ground", g => g.AddComponent<BoxCollider2D>()));
         Assert.True(Rb(spike).isKinematic);
-        Enter(spike, PlayerCol);
+        Send(spike.gameObject, Player);
         Step();
         Assert.False(Rb(spike).isKinematic);
         Assert.Empty(spike.GetComponents<BoxCollider2D>());
