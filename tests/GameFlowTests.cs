@@ -271,6 +271,23 @@ public class LevelPlayTests : GameFlow
     }
 
     [Fact]
+    public void InTheArrowSchemeATapLaunchesTheCatAlongTheArrowOnce()
+    {
+        StartLevel(m => m.level1());
+        UnityEngine.Object.Destroy(Find<PlayerControllerSelector>().gameObject);
+        StandInHost.Step();
+        new GameObject("marker").AddComponent<PlayerControllerSelector>().controlChooseris[22] = true;
+        var rb = Player.GetComponent<Rigidbody2D>();
+        Enter("ControlChooser");
+        Frames(0.5f);
+        float before = rb.velocity.x;
+        Tap();
+        Assert.Equal(before + 600 * Time.fixedDeltaTime, rb.velocity.x, 3);
+        Tap();
+        Assert.Equal(before + 600 * Time.fixedDeltaTime, rb.velocity.x, 3); // one press arms one launch
+    }
+
+    [Fact]
     public void TheExitLoadsTheNextLevelAndSavesItForAResume()
     {
         StartLevel(m => m.level1());

@@ -564,27 +564,23 @@ public class SpikeTests : SettingsThemesHazardsTests
         AssertCatDied(lives);
     }
 
-    static void Click(float seconds)
-    {
-        SetMouseButton(0, true);
-        Step(0.02f);
-        SetMouseButton(0, false);
-        Run(seconds, 0.02f);
-    }
-
     [Fact]
     public void TapsSlideSpikesEndToEndAndTurnThemMidway()
     {
-        var spikes = Make<SpikesTrigger>((s, g) => { g.AddComponent<Rigidbody2D>(); (s.pos1, s.pos2, s.speed) = (At(0, 0), At(0, 1), 5); }).transform;
-        var other = Make<TriggerTheSpikes>((s, g) => { g.AddComponent<Rigidbody2D>(); (s.pos1, s.pos2, s.speed) = (At(0, 0), At(0, 1), 5); }).transform;
-        Run(0.4f, 0.02f);
+        Time.fixedDeltaTime = 1 / 60f; // a physics step in every frame: SpikesTrigger reads the tap in FixedUpdate
+        var spikes = Make<SpikesTrigger>((s, g) => { g.AddComponent<Rigidbody2D>(); (s.pos1, s.pos2, s.speed) = (At(0, 0), At(0, 1), 6); }).transform;
+        var other = Make<TriggerTheSpikes>((s, g) => { g.AddComponent<Rigidbody2D>(); (s.pos1, s.pos2, s.speed) = (At(0, 0), At(0, 1), 6); }).transform;
+        Run(0.4f);
         Assert.Equal((0f, 1f), (spikes.position.y, other.position.y)); // only the second starts by itself
-        Click(0.4f);
+        Scenes.Tap();
+        Run(0.4f);
         Assert.Equal((1f, 0f), (spikes.position.y, other.position.y));
-        Click(0.06f);
-        Click(0.4f);
+        Scenes.Tap();
+        Scenes.Tap();
+        Run(0.4f);
         Assert.Equal((1f, 0f), (spikes.position.y, other.position.y)); // turned back midway
-        Click(0.4f);
+        Scenes.Tap();
+        Run(0.4f);
         Assert.Equal((0f, 1f), (spikes.position.y, other.position.y));
     }
 }

@@ -34,9 +34,7 @@ namespace UnityEngine
         public static readonly List<Touch> Touches = new List<Touch>();
         /// <summary>Keys pressed in the next frame.</summary>
         public static readonly HashSet<KeyCode> Keys = new HashSet<KeyCode>();
-        internal static readonly bool[] mouseHeld = new bool[3], mouseWasHeld = new bool[3];
-        public static Vector3 MousePosition;
-        public static void SetMouseButton(int button, bool held) => mouseHeld[button] = held;
+        internal static Vector2 lastTouchPosition;
 
         /// <summary>Leaves an empty world: no objects, one empty scene, time and input at rest.</summary>
         public static void Reset()
@@ -57,8 +55,7 @@ namespace UnityEngine
             QuitRequested = false;
             Touches.Clear();
             Keys.Clear();
-            Array.Clear(mouseHeld, 0, 3);
-            Array.Clear(mouseWasHeld, 0, 3);
+            lastTouchPosition = Vector2.zero;
             Time.Reset();
             fixedTime = 0;
             Physics2D.Reset();
@@ -153,9 +150,9 @@ namespace UnityEngine
                 pendingLoads.RemoveAt(0);
                 Load(index, single);
             }
+            if (Touches.Count > 0) lastTouchPosition = Touches[0].position;
             Touches.Clear();
             Keys.Clear();
-            Array.Copy(mouseHeld, mouseWasHeld, 3);
         }
 
         internal static void ScheduleDestroy(Object obj, float at)
@@ -259,17 +256,21 @@ namespace UnityEngine
 
     public enum KeyCode { None = 0, Space = 32, Escape = 27 }
 
+    // A phone has no mouse: as the engine does there by default, the touches also answer as mouse
+    // button 0 (a touch that begins presses it, a held one holds it, the last one to end releases
+    // it) and the pointer is where the first touch is, or was last.
     public static class Input
     {
         public static int touchCount => StandInHost.Touches.Count;
         public static Touch GetTouch(int index) => StandInHost.Touches[index];
-        public static Vector3 mousePosition => StandInHost.MousePosition;
-        public static bool GetMouseButton(int button) => StandInHost.mouseHeld[button];
-        public static bool GetMouseButtonDown(int button) => StandInHost.mouseHeld[button] && !StandInHost.mouseWasHeld[button];
-        public static bool GetMouseButtonUp(int button) => !StandInHost.mouseHeld[button] && StandInHost.mouseWasHeld[button];
+        public static Vector3 mousePosition => touchCount > 0 ? GetTouch(0).position : StandInHost.lastTouchPosition;
+        public static bool GetMouseButton(int button) => button == 0 && StandInHost.Touches.Any(t => t.phase != TouchPhase.Ended);
+        public static bool GetMouseButtonDown(int button) => button == 0 && StandInHost.Touches.Any(t => t.phase == TouchPhase.Began);
+        public static bool GetMouseButtonUp(int button) =>
+            button == 0 && !GetMouseButton(0) && StandInHost.Touches.Any(t => t.phase == TouchPhase.Ended);
         public static bool GetKeyDown(KeyCode key) => StandInHost.Keys.Contains(key);
-        public static bool anyKey => StandInHost.Keys.Count > 0 || StandInHost.mouseHeld.Any(h => h);
-        public static bool anyKeyDown => StandInHost.Keys.Count > 0 || Enumerable.Range(0, 3).Any(GetMouseButtonDown);
+        public static bool anyKey => StandInHost.Keys.Count > 0 || GetMouseButton(0);
+        public static bool anyKeyDown => StandInHost.Keys.Count > 0 || GetMouseButtonDown(0);
     }
 
     public static class Screen
