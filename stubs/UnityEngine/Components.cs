@@ -16,28 +16,25 @@ namespace UnityEngine
         public float gravityScale = 1;
         public bool isKinematic;
         public float drag;
-        public float mass = 1;
-        public Vector2 position { get => transform.position; set => MovePosition(value); }
+        public Vector2 position => transform.position;
         public void MovePosition(Vector2 position) => transform.position = new Vector3(position.x, position.y, transform.position.z);
-        public void AddForce(Vector2 force) => velocity += force / mass * Time.fixedDeltaTime;
+        // A body of mass 1: a force held for one physics step changes the velocity by force * step.
+        public void AddForce(Vector2 force) => velocity += force * Time.fixedDeltaTime;
     }
 
     public class PhysicsMaterial2D : Object
     {
         public float friction = 0.4f;
-        public float bounciness;
-        public PhysicsMaterial2D() { }
         public PhysicsMaterial2D(string name) { this.name = name; }
     }
 
     public abstract class Collider2D : Behaviour
     {
-        public Vector2 offset;
         public bool isTrigger;
         public PhysicsMaterial2D sharedMaterial;
         public Rigidbody2D attachedRigidbody => GetComponent<Rigidbody2D>() ?? transform.parent?.GetComponent<Rigidbody2D>();
         internal abstract Vector2 Extents { get; }
-        internal Vector2 Center => (Vector2)transform.position + offset;
+        internal Vector2 Center => transform.position;
     }
 
     public class BoxCollider2D : Collider2D
@@ -46,16 +43,15 @@ namespace UnityEngine
         internal override Vector2 Extents => size / 2;
     }
 
+    // A circle and a capsule keep the engine's default size: radius 0.5, and 0.5 by 1.
     public class CircleCollider2D : Collider2D
     {
-        public float radius = 0.5f;
-        internal override Vector2 Extents => new Vector2(radius, radius);
+        internal override Vector2 Extents => new Vector2(0.5f, 0.5f);
     }
 
     public class CapsuleCollider2D : Collider2D
     {
-        public Vector2 size = new Vector2(0.5f, 1);
-        internal override Vector2 Extents => size / 2;
+        internal override Vector2 Extents => new Vector2(0.25f, 0.5f);
     }
 
     public class EdgeCollider2D : Collider2D
@@ -69,17 +65,13 @@ namespace UnityEngine
     {
         public Collision2D(GameObject gameObject) { this.gameObject = gameObject; }
         public GameObject gameObject { get; }
-        public Collider2D collider => gameObject.GetComponent<Collider2D>();
-        public Transform transform => gameObject.transform;
     }
 
     public struct RaycastHit2D
     {
         public Collider2D collider { get; internal set; }
         public Vector2 point { get; internal set; }
-        public float distance { get; internal set; }
         public Transform transform => collider?.transform;
-        public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
     }
 
     // Queries answer from the enabled colliders of the active objects, each taken as a box around
@@ -109,16 +101,19 @@ namespace UnityEngine
 
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
         {
-            var best = new RaycastHit2D { distance = float.MaxValue };
+            var best = new RaycastHit2D();
+            float nearest = float.MaxValue;
             var dir = direction.normalized;
             foreach (var c in Colliders(layerMask))
             {
                 Vector2 lo = c.Center - c.Extents, hi = c.Center + c.Extents;
                 float tMin = 0, tMax = distance;
                 if (!Slab(origin.x, dir.x, lo.x, hi.x, ref tMin, ref tMax) || !Slab(origin.y, dir.y, lo.y, hi.y, ref tMin, ref tMax)) continue;
-                if (tMin < best.distance) best = new RaycastHit2D { collider = c, distance = tMin, point = origin + dir * tMin };
+                if (tMin >= nearest) continue;
+                nearest = tMin;
+                best = new RaycastHit2D { collider = c, point = origin + dir * tMin };
             }
-            return best.collider == null ? default : best;
+            return best;
         }
 
         static bool Slab(float o, float d, float lo, float hi, ref float tMin, ref float tMax)
@@ -134,8 +129,6 @@ namespace UnityEngine
         {
             if (ignore) ignored.Add((collider1, collider2)); else ignored.Remove((collider1, collider2));
         }
-
-        public static bool GetIgnoreCollision(Collider2D collider1, Collider2D collider2) => ignored.Contains((collider1, collider2));
     }
 
     public class Collider : Component { }
@@ -181,14 +174,12 @@ namespace UnityEngine
         float level = 1;
         public AudioClip clip;
         public float volume { get => level; set => level = Mathf.Clamp01(value); }
-        public bool loop;
         public bool isPlaying { get; private set; }
         /// <summary>Every clip this source started, in order (the stand-in's record).</summary>
         public readonly List<AudioClip> played = new List<AudioClip>();
         public void Play() { isPlaying = true; played.Add(clip); }
         public void Stop() => isPlaying = false;
         public void PlayOneShot(AudioClip clip) => played.Add(clip);
-        public void PlayOneShot(AudioClip clip, float volumeScale) => played.Add(clip);
     }
 
     public class Material : Object
@@ -210,14 +201,14 @@ namespace UnityEngine
         public bool enabled = true;
         public int sortingOrder;
         public string sortingLayerName = "Default";
-        public Material material { get => own ??= new Material(); set => own = value; }
+        public Material material => own ??= new Material();
     }
 
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX, flipY;
+        public bool flipX;
     }
 
     public class LineRenderer : Renderer
@@ -272,7 +263,7 @@ namespace UnityEngine
         }
     }
 
-    public enum RuntimePlatform { OSXPlayer = 1, WindowsPlayer = 2, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+    public enum RuntimePlatform { Android, IPhonePlayer, OSXPlayer }
 
     public static class Application
     {
@@ -325,15 +316,10 @@ namespace UnityEngine.SocialPlatforms
     public interface ILocalUser
     {
         void Authenticate(Action<bool> callback);
-        bool authenticated { get; }
-        string userName { get; }
-        string id { get; }
     }
 
     public interface IScore
     {
-        string leaderboardID { get; }
-        long value { get; }
         string userID { get; }
         string formattedValue { get; }
     }

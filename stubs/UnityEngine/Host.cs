@@ -32,8 +32,6 @@ namespace UnityEngine
 
         /// <summary>The touches of the next frame; cleared after it.</summary>
         public static readonly List<Touch> Touches = new List<Touch>();
-        /// <summary>Keys pressed in the next frame.</summary>
-        public static readonly HashSet<KeyCode> Keys = new HashSet<KeyCode>();
         internal static Vector2 lastTouchPosition;
 
         /// <summary>Leaves an empty world: no objects, one empty scene, time and input at rest.</summary>
@@ -54,7 +52,6 @@ namespace UnityEngine
             OpenedUrls.Clear();
             QuitRequested = false;
             Touches.Clear();
-            Keys.Clear();
             lastTouchPosition = Vector2.zero;
             Time.Reset();
             fixedTime = 0;
@@ -152,7 +149,6 @@ namespace UnityEngine
             }
             if (Touches.Count > 0) lastTouchPosition = Touches[0].position;
             Touches.Clear();
-            Keys.Clear();
         }
 
         internal static void ScheduleDestroy(Object obj, float at)
@@ -222,7 +218,6 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1;
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float deltaTime => StandInHost.InFixedStep ? fixedDeltaTime : scaledDelta;
-        public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
@@ -230,7 +225,6 @@ namespace UnityEngine
         internal static void BeginFrame(float seconds)
         {
             frameCount++;
-            unscaledDeltaTime = seconds;
             realtimeSinceStartup += seconds;
             scaledDelta = seconds * timeScale;
             time += scaledDelta;
@@ -240,25 +234,25 @@ namespace UnityEngine
         {
             timeScale = 1;
             fixedDeltaTime = 0.02f;
-            scaledDelta = unscaledDeltaTime = time = realtimeSinceStartup = 0;
+            scaledDelta = time = realtimeSinceStartup = 0;
             frameCount = 0;
         }
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Ended }
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public TouchPhase phase { get; set; }
     }
 
-    public enum KeyCode { None = 0, Space = 32, Escape = 27 }
+    public enum KeyCode { Space }
 
     // A phone has no mouse: as the engine does there by default, the touches also answer as mouse
     // button 0 (a touch that begins presses it, a held one holds it, the last one to end releases
-    // it) and the pointer is where the first touch is, or was last.
+    // it) and the pointer is where the first touch is, or was last. Nor has it a keyboard: no key
+    // is ever pressed.
     public static class Input
     {
         public static int touchCount => StandInHost.Touches.Count;
@@ -268,9 +262,9 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) => button == 0 && StandInHost.Touches.Any(t => t.phase == TouchPhase.Began);
         public static bool GetMouseButtonUp(int button) =>
             button == 0 && !GetMouseButton(0) && StandInHost.Touches.Any(t => t.phase == TouchPhase.Ended);
-        public static bool GetKeyDown(KeyCode key) => StandInHost.Keys.Contains(key);
-        public static bool anyKey => StandInHost.Keys.Count > 0 || GetMouseButton(0);
-        public static bool anyKeyDown => StandInHost.Keys.Count > 0 || GetMouseButtonDown(0);
+        public static bool GetKeyDown(KeyCode key) => false;
+        public static bool anyKey => GetMouseButton(0);
+        public static bool anyKeyDown => GetMouseButtonDown(0);
     }
 
     public static class Screen
@@ -290,15 +284,13 @@ namespace UnityEngine.SceneManagement
         internal SceneData(int buildIndex, string name) { this.buildIndex = buildIndex; this.name = name; }
     }
 
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Additive }
 
     public struct Scene
     {
         internal SceneData data;
         public int buildIndex => data?.buildIndex ?? -1;
         public string name => data?.name;
-        public bool isLoaded => data != null && data.loaded;
-        public bool IsValid() => data != null;
     }
 
     public static class SceneManager
@@ -332,17 +324,17 @@ namespace UnityEngine.SceneManagement
 
         public static bool SetActiveScene(Scene scene)
         {
-            if (!scene.isLoaded) throw new ArgumentException("SceneManager.SetActiveScene failed; the scene is not loaded");
+            if (scene.data == null || !scene.data.loaded) throw new ArgumentException("SceneManager.SetActiveScene failed; the scene is not loaded");
             ActiveData = scene.data;
             return true;
         }
 
         public static void LoadScene(int sceneBuildIndex) => StandInHost.RequestLoad(sceneBuildIndex, true);
         public static void LoadScene(string sceneName) => StandInHost.RequestLoad(StandInHost.IndexOf(sceneName), true);
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) => StandInHost.RequestLoad(sceneBuildIndex, mode == LoadSceneMode.Single);
+        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) => StandInHost.RequestLoad(sceneBuildIndex, mode != LoadSceneMode.Additive);
 
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode) =>
-            StandInHost.Later(() => StandInHost.Load(sceneBuildIndex, mode == LoadSceneMode.Single));
+            StandInHost.Later(() => StandInHost.Load(sceneBuildIndex, mode != LoadSceneMode.Additive));
 
         public static AsyncOperation UnloadSceneAsync(int sceneBuildIndex) => StandInHost.Later(() =>
         {

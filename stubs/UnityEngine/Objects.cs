@@ -23,7 +23,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => !IsNull(o);
         public override bool Equals(object o) => o is Object other ? this == other : IsNull(this) && o is null;
         public override int GetHashCode() => base.GetHashCode();
-        public override string ToString() => name;
 
         public static void Destroy(Object obj) => Destroy(obj, 0);
         public static void Destroy(Object obj, float t)
@@ -92,7 +91,6 @@ namespace UnityEngine
             Attach(transform);
         }
 
-        public GameObject gameObject => this;
         internal SceneData scene => transform.parent == null ? ownScene : transform.root.gameObject.ownScene;
         public bool activeSelf => active;
         public bool activeInHierarchy => active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
@@ -116,9 +114,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.Where(c => !c.destroyed).OfType<T>().FirstOrDefault();
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
-        public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
-        public T[] GetComponentsInChildren<T>() =>
-            Subtree().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).ToArray();
 
         public bool CompareTag(string tag) => this.tag == tag;
 
@@ -206,7 +201,6 @@ namespace UnityEngine
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T[] GetComponents<T>() => gameObject.GetComponents<T>();
-        public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
         public bool CompareTag(string tag) => gameObject.CompareTag(tag);
         public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
 
@@ -286,8 +280,6 @@ namespace UnityEngine
                     .OrderByDescending(x => x.GetParameters().Length).FirstOrDefault();
             return methods[(type, name)] = m;
         }
-
-        internal bool HasMessage(string name) => FindMethod(GetType(), name) != null;
 
         // Calls a message method by name, as the engine does; an exception is logged and the
         // frame goes on.
