@@ -9,20 +9,15 @@ namespace DG.Tweening
 {
     public delegate T DOGetter<out T>();
     public delegate void DOSetter<in T>(T pNewValue);
-    public enum LogBehaviour { Default, Verbose, ErrorsOnly }
-    public enum LoopType { Restart, Yoyo, Incremental }
+    public enum LogBehaviour { ErrorsOnly }
+    public enum LoopType { Yoyo }
     public interface IDOTweenInit { }
 
-    public abstract class Tween
+    public class Tweener
     {
         internal bool relative;
         internal int loops = 1;
-        internal LoopType loopType;
-        internal abstract bool Advance(float seconds);
-    }
-
-    public class Tweener : Tween
-    {
+        internal bool yoyo;
         readonly DOGetter<Vector3> getter;
         readonly DOSetter<Vector3> setter;
         readonly Vector3 endValue;
@@ -36,7 +31,7 @@ namespace DG.Tweening
         }
 
         // Returns false once the tween has ended.
-        internal override bool Advance(float seconds)
+        internal bool Advance(float seconds)
         {
             if (elapsed < 0)
             {
@@ -48,7 +43,7 @@ namespace DG.Tweening
             int loop = duration > 0 ? (int)(elapsed / duration) : int.MaxValue;
             bool ended = loops >= 0 && loop >= loops;
             float t = ended ? 1 : (elapsed - loop * duration) / duration;
-            bool backwards = loopType == LoopType.Yoyo && (ended ? loops - 1 : loop) % 2 == 1;
+            bool backwards = yoyo && (ended ? loops - 1 : loop) % 2 == 1;
             setter(Vector3.Lerp(from, to, backwards ? 1 - t : t));
             return !ended;
         }
@@ -57,7 +52,7 @@ namespace DG.Tweening
     public static class DOTween
     {
         static DOTweenComponent runner;
-        static readonly List<Tween> tweens = new List<Tween>();
+        static readonly List<Tweener> tweens = new List<Tweener>();
 
         public static IDOTweenInit Init(bool? recycleAllByDefault = null, bool? useSafeMode = null, LogBehaviour? logBehaviour = null)
         {
@@ -92,22 +87,22 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
-        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false) =>
+        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration) =>
             DOTween.To(() => target.position, x => target.position = x, endValue, duration);
     }
 
     public static class TweenSettingsExtensions
     {
-        public static T SetRelative<T>(this T t) where T : Tween
+        public static Tweener SetRelative(this Tweener t)
         {
             t.relative = true;
             return t;
         }
 
-        public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween
+        public static Tweener SetLoops(this Tweener t, int loops, LoopType loopType)
         {
             t.loops = loops;
-            t.loopType = loopType;
+            t.yoyo = loopType == LoopType.Yoyo;
             return t;
         }
     }

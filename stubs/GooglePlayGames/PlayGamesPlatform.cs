@@ -18,9 +18,9 @@ namespace GooglePlayGames.BasicApi
         }
     }
 
-    public enum LeaderboardStart { TopScores = 1, PlayerCentered = 2 }
-    public enum LeaderboardCollection { Public = 1, Social = 2 }
-    public enum LeaderboardTimeSpan { Daily = 1, Weekly = 2, AllTime = 3 }
+    public enum LeaderboardStart { PlayerCentered }
+    public enum LeaderboardCollection { Public }
+    public enum LeaderboardTimeSpan { AllTime }
 
     public class LeaderboardScoreData
     {
@@ -35,12 +35,14 @@ namespace GooglePlayGames
 {
     public class PlayGamesPlatform : ISocialPlatform
     {
+        const string PlayerId = "local";
         static PlayGamesPlatform instance;
         readonly LocalPlayer player = new LocalPlayer();
+        // The steps of incremental achievements, kept as the service keeps them.
+        readonly Dictionary<string, int> steps = new Dictionary<string, int>();
 
-        /// <summary>What the service keeps: achievement progress, incremental steps, scores, and the screens shown.</summary>
+        /// <summary>What the service keeps: achievement progress, scores, and the screens shown.</summary>
         public readonly Dictionary<string, double> Progress = new Dictionary<string, double>();
-        public readonly Dictionary<string, int> Steps = new Dictionary<string, int>();
         public readonly List<Score> Scores = new List<Score>();
         public readonly List<string> ScreensShown = new List<string>();
 
@@ -63,13 +65,13 @@ namespace GooglePlayGames
 
         public void IncrementAchievement(string achievementID, int steps, Action<bool> callback)
         {
-            Steps[achievementID] = Steps.GetValueOrDefault(achievementID) + steps;
+            this.steps[achievementID] = this.steps.GetValueOrDefault(achievementID) + steps;
             callback?.Invoke(true);
         }
 
         public void ReportScore(long score, string board, Action<bool> callback)
         {
-            Scores.Add(new Score(board, player.id, score));
+            Scores.Add(new Score(board, PlayerId, score));
             callback?.Invoke(true);
         }
 
@@ -82,7 +84,7 @@ namespace GooglePlayGames
                 Id = leaderboardId,
                 Valid = true,
                 ApproximateCount = (ulong)board.Select(s => s.userID).Distinct().Count(),
-                PlayerScore = board.LastOrDefault(s => s.userID == player.id) ?? new Score(leaderboardId, player.id, 0),
+                PlayerScore = board.LastOrDefault(s => s.userID == PlayerId) ?? new Score(leaderboardId, PlayerId, 0),
             });
         }
 
@@ -92,14 +94,7 @@ namespace GooglePlayGames
 
         class LocalPlayer : ILocalUser
         {
-            public bool authenticated { get; private set; }
-            public string userName => "Player";
-            public string id => "local";
-            public void Authenticate(Action<bool> callback)
-            {
-                authenticated = true;
-                callback?.Invoke(true);
-            }
+            public void Authenticate(Action<bool> callback) => callback?.Invoke(true);
         }
 
         public class Score : IScore

@@ -15,16 +15,16 @@ namespace UnityEngine.Advertisements
 
     public static class Advertisement
     {
-        public static bool isInitialized { get; private set; }
+        static bool initialized;
 
         /// <summary>The stand-in's controls and record: whether an ad is loaded, how the next one ends, what was shown.</summary>
         public static bool StandInAdsLoaded = true;
         public static ShowResult StandInNextResult = ShowResult.Finished;
         public static readonly List<string> StandInShown = new List<string>();
 
-        public static void Initialize(string gameId, bool testMode) => isInitialized = true;
+        public static void Initialize(string gameId, bool testMode) => initialized = true;
 
-        public static bool IsReady(string placementId) => isInitialized && StandInAdsLoaded;
+        public static bool IsReady(string placementId) => initialized && StandInAdsLoaded;
 
         public static void Show(string placementId, ShowOptions showOptions)
         {

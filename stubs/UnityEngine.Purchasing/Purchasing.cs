@@ -7,14 +7,13 @@ using System.Linq;
 
 namespace UnityEngine.Purchasing
 {
-    public enum ProductType { Consumable, NonConsumable, Subscription }
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
-    public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown }
-    public enum PurchaseProcessingResult { Complete, Pending }
+    public enum ProductType { Consumable }
+    // The stand-in always initializes, so it names no reason for a failure.
+    public enum InitializationFailureReason { }
+    public enum PurchaseFailureReason { Unpaid }
+    public enum PurchaseProcessingResult { Complete }
 
-    public interface IPurchasingModule { }
-
-    public class StandardPurchasingModule : IPurchasingModule
+    public class StandardPurchasingModule
     {
         public static StandardPurchasingModule Instance() => new StandardPurchasingModule();
     }
@@ -22,21 +21,20 @@ namespace UnityEngine.Purchasing
     public class ConfigurationBuilder
     {
         internal readonly List<ProductDefinition> products = new List<ProductDefinition>();
-        public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest) => new ConfigurationBuilder();
+        public static ConfigurationBuilder Instance(StandardPurchasingModule module) => new ConfigurationBuilder();
 
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
-            products.Add(new ProductDefinition(id, type));
+            products.Add(new ProductDefinition(id));
             return this;
         }
     }
 
     public class ProductDefinition
     {
-        public ProductDefinition(string id, ProductType type) { this.id = id; storeSpecificId = id; this.type = type; }
+        internal ProductDefinition(string id) { this.id = id; storeSpecificId = id; }
         public string id { get; }
         public string storeSpecificId { get; }
-        public ProductType type { get; }
     }
 
     public class Product
@@ -65,16 +63,14 @@ namespace UnityEngine.Purchasing
         void InitiatePurchase(Product product);
     }
 
-    public interface IStoreExtension { }
-
-    public interface IAppleExtensions : IStoreExtension
+    public interface IAppleExtensions
     {
         void RestoreTransactions(Action<bool> callback);
     }
 
     public interface IExtensionProvider
     {
-        T GetExtension<T>() where T : IStoreExtension;
+        T GetExtension<T>();
     }
 
     public interface IStoreListener
@@ -107,8 +103,8 @@ namespace UnityEngine.Purchasing
         }
 
         public ProductCollection products { get; }
-        public void InitiatePurchase(Product product) => listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
-        public T GetExtension<T>() where T : IStoreExtension => (T)(object)this;
+        public void InitiatePurchase(Product product) => listener.OnPurchaseFailed(product, PurchaseFailureReason.Unpaid);
+        public T GetExtension<T>() => (T)(object)this;
         public void RestoreTransactions(Action<bool> callback) => callback(true);
 
         /// <summary>For a test's own call only: the store approves this product's purchase.</summary>
