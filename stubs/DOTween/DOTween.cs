@@ -8,7 +8,7 @@ using UnityEngine;
 namespace DG.Tweening
 {
     public delegate T DOGetter<out T>();
-    public delegate void DOSetter<in T>(T pNewValue);
+    public delegate void DOSetter<in T>(T value);
     public enum LogBehaviour { ErrorsOnly }
     public enum LoopType { Yoyo }
     public interface IDOTweenInit { }
@@ -51,10 +51,10 @@ namespace DG.Tweening
 
     public static class DOTween
     {
-        static DOTweenComponent runner;
+        static TweenRunner runner;
         static readonly List<Tweener> tweens = new List<Tweener>();
 
-        public static IDOTweenInit Init(bool? recycleAllByDefault = null, bool? useSafeMode = null, LogBehaviour? logBehaviour = null)
+        public static IDOTweenInit Init(bool recycleTweens, bool safeMode, LogBehaviour logging)
         {
             EnsureRunner();
             return null;
@@ -72,15 +72,16 @@ namespace DG.Tweening
         {
             if (runner != null) return;
             tweens.Clear();
-            var go = new GameObject("[DOTween]");
+            var go = new GameObject("Tweens");
             UnityEngine.Object.DontDestroyOnLoad(go);
-            runner = go.AddComponent<DOTweenComponent>();
+            runner = go.AddComponent<TweenRunner>();
         }
 
         internal static void Update(float seconds) => tweens.RemoveAll(t => !t.Advance(seconds));
     }
 
-    public class DOTweenComponent : MonoBehaviour
+    // Moves every running tween on, once a frame.
+    sealed class TweenRunner : MonoBehaviour
     {
         void Update() => DOTween.Update(Time.deltaTime);
     }
