@@ -8,21 +8,16 @@ using UnityEngine;
 namespace DG.Tweening
 {
     public delegate T DOGetter<out T>();
-    public delegate void DOSetter<in T>(T pNewValue);
-    public enum LogBehaviour { Default, Verbose, ErrorsOnly }
-    public enum LoopType { Restart, Yoyo, Incremental }
+    public delegate void DOSetter<in T>(T value);
+    public enum LogBehaviour { ErrorsOnly }
+    public enum LoopType { Yoyo }
     public interface IDOTweenInit { }
 
-    public abstract class Tween
+    public class Tweener
     {
         internal bool relative;
         internal int loops = 1;
-        internal LoopType loopType;
-        internal abstract bool Advance(float seconds);
-    }
-
-    public class Tweener : Tween
-    {
+        internal bool yoyo;
         readonly DOGetter<Vector3> getter;
         readonly DOSetter<Vector3> setter;
         readonly Vector3 endValue;
@@ -36,7 +31,7 @@ namespace DG.Tweening
         }
 
         // Returns false once the tween has ended.
-        internal override bool Advance(float seconds)
+        internal bool Advance(float seconds)
         {
             if (elapsed < 0)
             {
@@ -48,7 +43,7 @@ namespace DG.Tweening
             int loop = duration > 0 ? (int)(elapsed / duration) : int.MaxValue;
             bool ended = loops >= 0 && loop >= loops;
             float t = ended ? 1 : (elapsed - loop * duration) / duration;
-            bool backwards = loopType == LoopType.Yoyo && (ended ? loops - 1 : loop) % 2 == 1;
+            bool backwards = yoyo && (ended ? loops - 1 : loop) % 2 == 1;
             setter(Vector3.Lerp(from, to, backwards ? 1 - t : t));
             return !ended;
         }
@@ -56,10 +51,10 @@ namespace DG.Tweening
 
     public static class DOTween
     {
-        static DOTweenComponent runner;
-        static readonly List<Tween> tweens = new List<Tween>();
+        static TweenRunner runner;
+        static readonly List<Tweener> tweens = new List<Tweener>();
 
-        public static IDOTweenInit Init(bool? recycleAllByDefault = null, bool? useSafeMode = null, LogBehaviour? logBehaviour = null)
+        public static IDOTweenInit Init(bool recycleTweens, bool safeMode, LogBehaviour logging)
         {
             EnsureRunner();
             return null;
@@ -77,37 +72,38 @@ namespace DG.Tweening
         {
             if (runner != null) return;
             tweens.Clear();
-            var go = new GameObject("[DOTween]");
+            var go = new GameObject("Tweens");
             UnityEngine.Object.DontDestroyOnLoad(go);
-            runner = go.AddComponent<DOTweenComponent>();
+            runner = go.AddComponent<TweenRunner>();
         }
 
         internal static void Update(float seconds) => tweens.RemoveAll(t => !t.Advance(seconds));
     }
 
-    public class DOTweenComponent : MonoBehaviour
+    // Moves every running tween on, once a frame.
+    sealed class TweenRunner : MonoBehaviour
     {
         void Update() => DOTween.Update(Time.deltaTime);
     }
 
     public static class ShortcutExtensions
     {
-        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false) =>
+        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration) =>
             DOTween.To(() => target.position, x => target.position = x, endValue, duration);
     }
 
     public static class TweenSettingsExtensions
     {
-        public static T SetRelative<T>(this T t) where T : Tween
+        public static Tweener SetRelative(this Tweener t)
         {
             t.relative = true;
             return t;
         }
 
-        public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween
+        public static Tweener SetLoops(this Tweener t, int loops, LoopType loopType)
         {
             t.loops = loops;
-            t.loopType = loopType;
+            t.yoyo = loopType == LoopType.Yoyo;
             return t;
         }
     }
