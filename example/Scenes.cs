@@ -279,7 +279,7 @@ public static class Scenes
         ctrl.whatIsGround = 1 << GroundLayer;
         ctrl.feet = Make("feet", player.transform, "PlayerFeet").transform;
         ctrl.feet.localPosition = new Vector3(0, -0.6f, 0);
-        Box<CircleCollider2D>(ctrl.feet.gameObject, Vector2.zero).radius = ctrl.feetRadius;
+        Box<CircleCollider2D>(ctrl.feet.gameObject, Vector2.zero);
 
         ctrl.canvass = Make("Canvas", player.transform);
         Make("Power Bar", ctrl.canvass.transform).AddComponent<Slider>();

@@ -219,13 +219,8 @@ public class LevelPlayTests : World
     [Fact]
     public void InTheArrowSchemeATapLaunchesTheCatAlongTheArrowOnce()
     {
-        StartLevel(m => m.level1());
-        UnityEngine.Object.Destroy(Find<PlayerControllerSelector>().gameObject);
-        StandInHost.Step();
-        new GameObject("marker").AddComponent<PlayerControllerSelector>().controlChooseris[22] = true;
-        var rb = Player.GetComponent<Rigidbody2D>();
-        Enter("ControlChooser");
-        Frames(0.5f);
+        var rb = Rb(Cat(22).transform);
+        Run(0.5f);
         float before = rb.velocity.x;
         Tap();
         Assert.Equal(before + 600 * Time.fixedDeltaTime, rb.velocity.x, 3);

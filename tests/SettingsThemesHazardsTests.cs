@@ -490,14 +490,14 @@ public class SpikeTests : World
         var other = Make<TriggerTheSpikes>((s, g) => { g.AddComponent<Rigidbody2D>(); (s.pos1, s.pos2, s.speed) = (At(0, 0), At(0, 1), 6); }).transform;
         Run(0.4f);
         Assert.Equal((0f, 1f), (spikes.position.y, other.position.y)); // only the second starts by itself
-        Scenes.Tap();
+        Tap();
         Run(0.4f);
         Assert.Equal((1f, 0f), (spikes.position.y, other.position.y));
-        Scenes.Tap();
-        Scenes.Tap();
+        Tap();
+        Tap();
         Run(0.4f);
         Assert.Equal((1f, 0f), (spikes.position.y, other.position.y)); // turned back midway
-        Scenes.Tap();
+        Tap();
         Run(0.4f);
         Assert.Equal((0f, 1f), (spikes.position.y, other.position.y));
     }
