@@ -46,7 +46,6 @@ public abstract class World : IDisposable
     protected static GameObject Player => Tagged("Player");
     protected static GameObject Tagged(string tag) => GameObject.FindGameObjectWithTag(tag);
     protected static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
-    protected static Collider2D Col(GameObject g) => g.GetComponent<Collider2D>();
     protected static Rigidbody2D Rb(Component c) => c.GetComponent<Rigidbody2D>();
     protected static ParduotuvesNumerisIrKaina StoreButton(string name) => GameObject.Find(name).GetComponent<ParduotuvesNumerisIrKaina>();
 
@@ -112,7 +111,7 @@ public abstract class World : IDisposable
 
     /// <summary>One side of a meeting: only the target gets the message, and no frame runs.</summary>
     protected static void Send(GameObject target, GameObject other, string message = "OnTriggerEnter2D") =>
-        target.SendMessage(message, Col(other));
+        target.SendMessage(message, other.GetComponent<Collider2D>());
 
     /// <summary>An object whose fields are set before its Awake, as in a scene file.</summary>
     protected static GameObject Make(string name, Action<GameObject> setup, string tag = "Untagged")

@@ -76,10 +76,10 @@ namespace UnityEngine
             finally { makingAsset = false; }
         }
 
-        /// <summary>Runs frames for the given time.</summary>
-        public static void Run(float seconds, float frame = 1 / 60f)
+        /// <summary>Runs frames of 1/60 s for the given time.</summary>
+        public static void Run(float seconds)
         {
-            for (float t = 0; t < seconds - 1e-6f; t += frame) Step(frame);
+            for (float t = 0; t < seconds - 1e-6f; t += 1 / 60f) Step();
         }
 
         /// <summary>One frame: FixedUpdate for each fixed step, Update, coroutines, Invoke timers,
