@@ -350,7 +350,7 @@ public class LaserBeam : MonoBehaviour
         }
 
         angle = Mathf.Rad2Deg * Mathf.Atan(angle) + angleCorrection;
-        col.transform.Rotate(0, 0, angle);
+        col.transform.rotation = Quaternion.Euler(0, 0, angle);
 
         addColliderWaitTime = 0.48f;
         if (readjustDefCollider == true)
