@@ -484,9 +484,8 @@ public class GameCtrl : MonoBehaviour
         SpriteRenderer deadHead = deadCatHead.GetComponent<SpriteRenderer>();
         deadHead.enabled = true;
 
-        // The upward speed depends on the frame time of this frame, so the launch height changes
-        // with frame rate.
-        r2d.velocity = new Vector2(r2d.velocity.x, 500f * Time.deltaTime);
+        // Scaled by the physics step, so the launch height is the same at any frame rate.
+        r2d.velocity = new Vector2(r2d.velocity.x, 500f * Time.fixedDeltaTime);
 
 
 

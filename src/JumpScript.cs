@@ -5,7 +5,7 @@ public class JumpScript : MonoBehaviour
     void Start()
     {
         rb.drag = 0;
-        rb.velocity = new Vector2(xValue * Time.deltaTime, rb.velocity.y);
+        rb.velocity = new Vector2(xValue * Time.fixedDeltaTime, rb.velocity.y);
     }
     public float xValue;
     public float jumpForce;

@@ -56,8 +56,9 @@ public class MinaSpawnerBoss : MonoBehaviour
         if (minaInstance != null)
         {
             // rb and direction are shared fields, but they still hold this spawn's values because
-            // the next spawn is only scheduled after this line.
-            rb.velocity = direction * minaSpeed * Time.deltaTime;
+            // the next spawn is only scheduled after this line. The speed is per physics step,
+            // so it is the same at any frame rate.
+            rb.velocity = direction * minaSpeed * Time.fixedDeltaTime;
         }
 
         // The counter wraps, taking values 0 to 15.

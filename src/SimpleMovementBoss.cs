@@ -127,9 +127,9 @@ public class SimpleMovementBoss : MonoBehaviour
         // A new ball is spawned each shot; only the latest instance is held in cannonBallInstance.
         cannonBallInstance = Instantiate(cannonBall, shootPOS.position, Quaternion.Euler(new Vector3(0, 0, 0)));
         rigid = cannonBallInstance.GetComponent<Rigidbody2D>();
-        // Scaled by the frame's deltaTime, so cannonBallSpeed must be large to give a usable
-        // velocity.
-        rigid.velocity = direction * cannonBallSpeed * Time.deltaTime;
+        // Scaled by the physics step, so cannonBallSpeed must be large to give a usable velocity;
+        // the speed is the same at any frame rate.
+        rigid.velocity = direction * cannonBallSpeed * Time.fixedDeltaTime;
         // Each shot schedules the next, keeping a 2 s cycle until the boss is destroyed.
         Invoke("ShootCannonBall", 2f);
         Invoke("ShootAnimation", 1.4f);

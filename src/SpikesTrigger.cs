@@ -16,6 +16,8 @@ public class SpikesTrigger : MonoBehaviour
     /// </summary>
     private int eiknch;
     private Rigidbody2D rb;
+    private bool tapped;
+    private bool spacePressed;
     void Start()
     {
         nextPos = pos2.position;
@@ -25,17 +27,23 @@ public class SpikesTrigger : MonoBehaviour
     }
 
     /// <summary>
-    /// GetMouseButtonDown is read in FixedUpdate, so a tap can be missed when no physics step runs
-    /// that frame.
+    /// Taps and Space last one frame, which may run no physics step or several, so they are kept
+    /// here until the next step uses them.
     /// </summary>
+    void Update()
+    {
+        tapped |= Input.GetMouseButtonDown(0);
+        spacePressed |= Input.GetKeyDown(KeyCode.Space);
+    }
+
     void FixedUpdate()
     {
-        if (eiknch == 2 && Input.GetMouseButtonDown(0))
+        if (eiknch == 2 && tapped)
         {
             nextPos = pos2.position;
             eiknch = 1;
         }
-        else if (eiknch == 1 && Input.GetMouseButtonDown(0))
+        else if (eiknch == 1 && tapped)
         {
             nextPos = pos1.position;
             eiknch = 2;
@@ -57,10 +65,11 @@ public class SpikesTrigger : MonoBehaviour
 
         }
 
-        if (Input.GetKeyDown(KeyCode.Space) || Input.GetMouseButtonDown(0))
+        if (spacePressed || tapped)
         {
             activateSpikes = true;
         }
+        tapped = spacePressed = false;
         if (activateSpikes)
         {
             Moving(speed);

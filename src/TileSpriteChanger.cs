@@ -35,6 +35,7 @@ public class TileSpriteChanger : MonoBehaviour
     public bool crystal3;
 
     private int randomColor;
+    private static int rolledOnFrame = -1;
 
     void Awake()
     {
@@ -48,11 +49,12 @@ public class TileSpriteChanger : MonoBehaviour
         // asset that is not a Sprite.
         Object[] sprites = Resources.LoadAll("EpicTilesSutvarkytas");
 
-        // Random.Range with int arguments excludes the upper bound, so the theme is 1 to 4. Each
-        // tile rolls its own value and writes it back. Tiles in one scene can therefore differ,
-        // and the stored theme ends up as the last tile's roll.
-        if (DataCtrl.instance.data.tileColorRandom)
+        // Random.Range with int arguments excludes the upper bound, so the theme is 1 to 4. The
+        // first tile of a loaded scene rolls it and writes it back; the tiles that wake in the same
+        // frame keep that theme.
+        if (DataCtrl.instance.data.tileColorRandom && rolledOnFrame != Time.frameCount)
         {
+            rolledOnFrame = Time.frameCount;
             randomColor = Random.Range(1, 5);
             DataCtrl.instance.data.tileColor = randomColor;
         }

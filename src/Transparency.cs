@@ -74,12 +74,12 @@ public class Transparency : MonoBehaviour
 
     IEnumerator FadeIn()
     {
-        // Steps of 0.05 every 0.05 s. With ikiKiekFadeIn at 1, that is about 20 steps over about 1
-        // s.
-        for (float f = 0.05f; f <= ikiKiekFadeIn; f += 0.05f)
+        // Steps of 0.05 every 0.05 s. With ikiKiekFadeIn at 1, that is 20 steps over about 1 s. The
+        // float sum can pass the target by a hair, so the last step is held to it.
+        for (float f = 0.05f; f <= ikiKiekFadeIn + 0.01f; f += 0.05f)
         {
             Color c = rend.material.color;
-            c.a = f;
+            c.a = Mathf.Clamp(f, 0, ikiKiekFadeIn);
             rend.material.color = c;
             yield return new WaitForSeconds(0.05f);
         }

@@ -269,8 +269,9 @@ public class LevelObjectsBossTests : World
 
         var look = moves.GetComponent<SpriteRenderer>().material;
         Assert.Equal(1, look.color.a);
+        stays.MakeTransparent();
         Run(2);
-        Assert.Equal(0, look.color.a);
+        Assert.Equal((0f, 1f), (look.color.a, stays.GetComponent<SpriteRenderer>().material.color.a));
     }
 
     [Fact]
@@ -402,10 +403,15 @@ public class LevelObjectsBossTests : World
         Assert.Equal(new Vector2(-4, 0), body.velocity);
 
         Run(1.6f);
-        var ball = GameObject.Find("CannonBall(Clone)").GetComponent<Rigidbody2D>();
-        var aim = ((Vector2)(cat.transform.position - boss.transform.position)).normalized * 10;
-        Assert.Equal(aim.x, ball.velocity.x, 3);
-        Assert.Equal(aim.y, ball.velocity.y, 3);
+        for (int shot = 0; shot < 2; shot++)
+        {
+            var ball = GameObject.Find("CannonBall(Clone)").GetComponent<Rigidbody2D>();
+            var aim = ((Vector2)(cat.transform.position - boss.transform.position)).normalized * 10;
+            Assert.Equal(aim.x, ball.velocity.x, 3);
+            Assert.Equal(aim.y, ball.velocity.y, 3);
+            ball.name = "seen";
+            for (int frame = 0; frame < 60; frame++) Step(1 / 30f); // the next shot at 30 FPS
+        }
 
         // A bounce turns the boss and its wheels; hits speed it up, never turning it.
         Send(boss.gameObject, GameObject.Find("Bounce"));

@@ -114,16 +114,21 @@ public class ThemeTests : World
     }
 
     [Fact]
-    public void RandomPlanetRollsAThemePerTile()
+    public void RandomPlanetRollsOneThemePerLoadedScene()
     {
         var planets = Scenes.Wire(new GameObject("Planets").AddComponent<RandomModePlanetuMeniu>());
         planets.ChooseZalia();
         planets.ChooseRandom();
         Assert.Equal((4, true), (Data.tileColor, Data.tileColorRandom));
         var themes = new[] { "", "tile_29", "tile_31", "tile_32", "tile_30" };
-        var seen = Enumerable.Range(0, 60).Select(_ => Array.IndexOf(themes, Tile(t => t.tiles_11 = true))).ToList();
+        var seen = Enumerable.Range(0, 60).Select(_ =>
+        {
+            Step(); // the next scene's tiles wake together
+            var scene = Enumerable.Range(0, 3).Select(_ => Array.IndexOf(themes, Tile(t => t.tiles_11 = true))).Distinct().ToList();
+            Assert.Equal(new[] { Data.tileColor }, scene);
+            return scene[0];
+        }).ToList();
         Assert.Equal(new[] { 1, 2, 3, 4 }, seen.Distinct().OrderBy(i => i));
-        Assert.Equal(seen.Last(), Data.tileColor);
     }
 
     [Fact]
@@ -326,8 +331,8 @@ public class MineTests : World
             Assert.Equal(mine.transform.position, GameObject.Find("smoke(Clone)").transform.position);
             Assert.Contains(spawner.minaInitPos, p => p.position == mine.transform.position);
             Assert.Equal(Vector2.zero, Rb(mine.transform).velocity);
-            Run(0.35f);
-            var expected = -(Vector2)mine.transform.position.normalized * 2; // minaSpeed a frame
+            for (int frame = 0; frame < 11; frame++) Step(1 / 30f); // at 30 FPS
+            var expected = -(Vector2)mine.transform.position.normalized * 2.4f; // minaSpeed a physics step of 1/50 s
             Assert.True((Rb(mine.transform).velocity - expected).magnitude < 1e-3f);
             mine.name = GameObject.Find("smoke(Clone)").name = "seen";
         }
@@ -428,6 +433,20 @@ public class LaserTests : World
         AssertCatDied(lives);
     }
 
+    [Fact]
+    public void DefenseLaserColliderLiesAlongTheBeamEachTimeItIsFitted()
+    {
+        Make("wall", g => g.AddComponent<BoxCollider2D>().transform.position = new Vector3(2, 1, 0));
+        var laser = Laser(0, 1, 0.1f);
+        laser.laserEnd.position = new Vector3(4, -1, 0);
+        laser.col = Make("beam collider", g => g.layer = 2).AddComponent<BoxCollider2D>();
+        (laser.DefenseLaser, laser.readjustDefCollider, laser.angleCorrection) = (true, true, 0);
+        Run(1.5f); // fitted at the wall, then again every frame
+        var beam = (laser.laserEnd.position - laser.transform.position).normalized;
+        Assert.Equal(new Vector3(1.5f, 1.5f, 0), laser.laserEnd.position);
+        Assert.True((laser.col.transform.right - beam).magnitude < 1e-3f);
+    }
+
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
@@ -485,7 +504,7 @@ public class SpikeTests : World
     [Fact]
     public void TapsSlideSpikesEndToEndAndTurnThemMidway()
     {
-        Time.fixedDeltaTime = 1 / 60f; // a physics step in every frame: SpikesTrigger reads the tap in FixedUpdate
+        Time.fixedDeltaTime = 1 / 120f; // two physics steps a frame: a tap still turns the spikes once
         var spikes = Make<SpikesTrigger>((s, g) => { g.AddComponent<Rigidbody2D>(); (s.pos1, s.pos2, s.speed) = (At(0, 0), At(0, 1), 6); }).transform;
         var other = Make<TriggerTheSpikes>((s, g) => { g.AddComponent<Rigidbody2D>(); (s.pos1, s.pos2, s.speed) = (At(0, 0), At(0, 1), 6); }).transform;
         Run(0.4f);
