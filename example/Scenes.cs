@@ -346,16 +346,14 @@ public static class Scenes
     }
 }
 
-/// <summary>Stands in for the fade clip: once "Fade" is set, the cover ends opaque.</summary>
+/// <summary>Stands in for the fade clip: once "Fade" is set, the cover ends opaque, and once it is
+/// cleared, clear.</summary>
 public class FadeClip : MonoBehaviour
 {
     void LateUpdate()
     {
-        if (GetComponent<Animator>().GetBool("Fade"))
-        {
-            var sr = GetComponent<SpriteRenderer>();
-            sr.color = new Color(sr.color.r, sr.color.g, sr.color.b, 1);
-        }
+        var sr = GetComponent<SpriteRenderer>();
+        sr.color = new Color(sr.color.r, sr.color.g, sr.color.b, GetComponent<Animator>().GetBool("Fade") ? 1 : 0);
     }
 }
 

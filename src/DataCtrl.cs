@@ -25,6 +25,7 @@ public class DataCtrl : MonoBehaviour
     public int listLength;
     private float laikas;
     private bool deactivateMusic;
+    private Coroutine musicFadeOut;
 
     private void Awake()
     {// singleton pattern
@@ -77,9 +78,10 @@ public class DataCtrl : MonoBehaviour
     {
         if (File.Exists(dataFilePath))
         {
-            FileStream file = File.Open(dataFilePath, FileMode.Open);
-            data = (GameData)bf.Deserialize(file);
-            file.Close();
+            using (FileStream file = File.Open(dataFilePath, FileMode.Open))
+            {
+                data = (GameData)bf.Deserialize(file);
+            }
 
             if (data.gyvybiuKaina == 100)
             {
@@ -134,9 +136,10 @@ public class DataCtrl : MonoBehaviour
     {
         if (File.Exists(dataFilePath))
         {
-            FileStream file = File.Open(dataFilePath, FileMode.Open);
-            data = (GameData)bf.Deserialize(file);
-            file.Close();
+            using (FileStream file = File.Open(dataFilePath, FileMode.Open))
+            {
+                data = (GameData)bf.Deserialize(file);
+            }
         }
     }
 
@@ -171,6 +174,10 @@ public class DataCtrl : MonoBehaviour
 
     public void ActivateBackgroundMusic()
     {
+        // A fade-out still running from DeactivateBackgroundMusic would pull the volume back down
+        // and then switch the music off.
+        if (musicFadeOut != null) StopCoroutine(musicFadeOut);
+        deactivateMusic = false;
         audioSource.clip = reguliariMuzika;
         audioSource.enabled = true;
         StartCoroutine(GarsejaMuzika());
@@ -179,7 +186,7 @@ public class DataCtrl : MonoBehaviour
     public void DeactivateBackgroundMusic()
     {
         deactivateMusic = true;
-        StartCoroutine(TylstaMuzika());
+        musicFadeOut = StartCoroutine(TylstaMuzika());
     }
 
     void SaveTimeBeforeQuitting()

@@ -27,6 +27,6 @@ public class LineTest : MonoBehaviour
                 lr.SetPosition(1, hit.point);
             }
         }
-        else lr.SetPosition(1, transform.forward * 5000);
+        else lr.SetPosition(1, transform.position + transform.up * 5000);
     }
 }

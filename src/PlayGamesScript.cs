@@ -26,6 +26,7 @@ public class PlayGamesScript : MonoBehaviour
         else
         {
             Destroy(this.gameObject);
+            return;
         }
 
         //configuracion auth achievementu, ir kit
@@ -139,14 +140,14 @@ public class PlayGamesScript : MonoBehaviour
             Debug.Log(data.Valid);
             Debug.Log(data.Id);
             Debug.Log(data.PlayerScore);
-            Debug.Log(data.PlayerScore.userID);
-            Debug.Log(data.PlayerScore.formattedValue);
+            Debug.Log(data.PlayerScore?.userID);
+            Debug.Log(data.PlayerScore?.formattedValue);
 
             nuNa = data.Valid;
 
             kiekis = (float)data.ApproximateCount;
-            zaidejoTaskai = data.PlayerScore.formattedValue;
-            zaidejoVardas = data.PlayerScore.userID;
+            zaidejoTaskai = data.PlayerScore?.formattedValue;
+            zaidejoVardas = data.PlayerScore?.userID;
 
         });
 

@@ -35,11 +35,12 @@ public class PowerUpManager : MonoBehaviour
 
     IEnumerator FadeIn()
     {
-        // Alpha rises in 0.1 steps every 0.07 s, about 0.7 s in total.
-        for (float f = 0.1f; f <= 1; f += 0.1f)
+        // Alpha rises in 0.1 steps every 0.07 s, about 0.7 s in total. The float sum can pass 1 by
+        // a hair, so the last step is held to 1.
+        for (float f = 0.1f; f <= 1.01f; f += 0.1f)
         {
             Color c = textMeshSkipScene.color;
-            c.a = f;
+            c.a = Mathf.Clamp01(f);
             textMeshSkipScene.color = c;
             yield return new WaitForSeconds(0.07f);
 

@@ -27,10 +27,11 @@ public class ResetSceneMnager : MonoBehaviour
 
     IEnumerator FadeIn()
     {
-        for (float f = 0.1f; f <= 1; f += 0.1f)
+        // The float sum can pass 1 by a hair, so the last step is held to 1.
+        for (float f = 0.1f; f <= 1.01f; f += 0.1f)
         {
             Color c = textMeshResetScene.color;
-            c.a = f;
+            c.a = Mathf.Clamp01(f);
             textMeshResetScene.color = c;
             yield return new WaitForSeconds(0.05f);
 

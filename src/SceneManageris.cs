@@ -355,7 +355,8 @@ public class SceneManageris : MonoBehaviour
     {
         anim.SetBool("Fade", false);
 
-        yield return new WaitUntil(() => sr.color.a == 1);
+        // Clearing "Fade" fades the cover out; the level is in view once it is clear.
+        yield return new WaitUntil(() => sr.color.a == 0);
         GameCtrl.instance.sceneEnding = false;
         GameCtrl.instance.SaveTapsData();
     }

@@ -417,7 +417,9 @@ public class menu : MonoBehaviour
         emptyStars[0].enabled = false;
         emptyStars[1].enabled = false;
         emptyStars[2].enabled = false;
-
+        fullStars[0].enabled = false;
+        fullStars[1].enabled = false;
+        fullStars[2].enabled = false;
 
         LevelSelectPopUp();
     }

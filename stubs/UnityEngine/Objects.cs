@@ -319,6 +319,12 @@ namespace UnityEngine
             return c;
         }
 
+        public void StopCoroutine(Coroutine routine)
+        {
+            routine.done = true;
+            coroutines.Remove(routine);
+        }
+
         public void Invoke(string methodName, float time) => invokes.Add((methodName, Time.time + time));
 
         internal void StopEverything(bool withInvokes)
