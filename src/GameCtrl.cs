@@ -452,6 +452,10 @@ public class GameCtrl : MonoBehaviour
 
     public void PlayerDiedAnimation(GameObject player)
     {
+        // The power-up buttons are blocked from the hit on, so none is spent on a cat already dying.
+        skipScene.interactable = false;
+        resetScene.interactable = false;
+
         // Colliders are switched off so the falling body does not trigger GarbageCtrl or other
         // triggers again.
         Collider2D[] cols = player.transform.GetComponents<Collider2D>();

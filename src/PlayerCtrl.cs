@@ -234,6 +234,8 @@ public class PlayerCtrl : MonoBehaviour
         // Time.deltaTime inside FixedUpdate, which returns this step, so changing it changes every
         // speed. For example, playerSpeed 200 * 0.01666667 = 3.33 units per second.
         Time.fixedDeltaTime = 0.01666667f;
+        // Gravity is global too, and a run left in the gravity scheme may have changed or flipped it.
+        Physics2D.gravity = new Vector2(0, -9.8f);
     }
 
     void Start()

@@ -439,6 +439,14 @@ public class SceneManageris : MonoBehaviour
         // reloadPressed picks between restarting at reloadSceneNumber and loading scene 2.
         if (reloadPressed == true)
         {
+            // The level starts over: a boss already reached waits at its end again, and the run's
+            // counters and power-ups start afresh, as in btnReloadScene.
+            if (DataCtrl.instance.data.didYouReachTheBoss == true)
+            {
+                DataCtrl.instance.data.BossBattleOnThisLevel = true;
+            }
+            DataCtrl.instance.data.bossReachedDisablePowerUps = false;
+            GameCtrl.instance.StartingData();
             DataCtrl.instance.data.LevelToLoad = DataCtrl.instance.data.reloadSceneNumber;
             if (regularLoad == false)
             {

@@ -346,11 +346,21 @@ public class DeathAndPauseTests : World
         Assert.False(GameCtrl.instance.isPaused);
         Assert.False(GameCtrl.instance.panelPause.activeSelf);
 
-        Data.tapsCount = 7;
+        // Restarted from a later scene, with gravity flipped and the boss reached, the level starts over.
+        var marker = Find<PlayerControllerSelector>();
+        marker.controlChooseris = new bool[23];
+        marker.controlChooseris[15] = true;
+        Enter("ControlChooser");
+        Tap();
+        (Data.tapsCount, Data.totalLevelsLoaded, Data.didYouReachTheBoss, Data.bossReachedDisablePowerUps) = (7, 4, true, true);
+        var before = GameCtrl.instance;
         router.ReloadingScene();
-        WaitFor(() => Data.LevelToLoad == Scenes.FirstLevel && GameCtrl.instance && GameCtrl.instance.txtTapsCount.text == "0");
+        WaitFor(() => GameCtrl.instance != before && GameCtrl.instance && Level == Scenes.FirstLevel);
+        Assert.Equal((0, 1, true, false), (Data.tapsCount, Data.totalLevelsLoaded, Data.BossBattleOnThisLevel, Data.bossReachedDisablePowerUps));
+        Assert.Equal(-9.8f, Physics2D.gravity.y, 3);
 
-        router.GoToMenuSuAd();
+        Run(0.5f);
+        Find<Router>().GoToMenuSuAd();
         WaitFor(() => Active == Scenes.LevelSelect);
         Run(1);
         Assert.False(Data.reikiaRodytAdNesPralose);
@@ -380,7 +390,7 @@ public class PowerUpAndLevelEndTests : World
         Run(0.5f);
         Assert.Empty(Errors);
 
-        Data.resetScenePowerUpsAmount = 1;
+        (Data.resetScenePowerUpsAmount, Data.skipScenePowerUpsAmount) = (1, 1);
         Data.tapsCount = 3;
         GameCtrl.instance.SaveTapsData();
         Data.tapsCount = 9;
@@ -388,6 +398,11 @@ public class PowerUpAndLevelEndTests : World
         WaitFor(() => GameCtrl.instance && GameCtrl.instance.txtTapsCount.text == "3");
         Assert.Equal(Scenes.FirstLevel + 1, SceneManager.GetSceneAt(1).buildIndex);
         Assert.Equal(2, Data.howManyPowerUpsWereUsed);
+
+        // From the hit on, no power-up can be spent on the dying cat.
+        WaitFor(() => GameCtrl.instance.skipScene.interactable);
+        Player.GetComponent<PlayerCtrl>().LaserHit();
+        Assert.False(GameCtrl.instance.skipScene.interactable || GameCtrl.instance.resetScene.interactable);
     }
 
     [Fact]
