@@ -13,13 +13,13 @@ public class PlayerCtrl : MonoBehaviour
     /// <summary>
     /// Horizontal offset of a moving platform, set by PlatformMove.
     /// </summary>
-    private float testuojamPlatform;
-    private float testuojamPlatformY;
+    private float platformSpeedX;
+    private float platformSpeedY;
 
     [SerializeField]
     public float multiplier;
 
-    private float playerisSpeed;
+    private float xPlayerSpeed;
     private float yPlayerSpeed;
     public float jumpStrength;
     public float jumpCharge;
@@ -44,14 +44,14 @@ public class PlayerCtrl : MonoBehaviour
     /// <summary>
     /// Control 14's direction toggle: true while the jetpack moves down.
     /// </summary>
-    private bool xController14 = false;
+    private bool controller14MovingDown = false;
 
     private delegate void MultiDelegate();
     private MultiDelegate myMultiDelegate;
     private delegate void MultiDelegate2();
     private MultiDelegate2 myMultiDelegate2;
 
-    private float tempPlayerSpeed;
+    private float basePlayerSpeed;
 
     // control choosers
     bool[] controlChoosers = new bool[23];
@@ -64,7 +64,7 @@ public class PlayerCtrl : MonoBehaviour
     public bool tempStop;
 
     // control 14
-    private int yController14 = 300;
+    private int controller14SpeedY = 300;
 
     // control 7
     private float controller7Speed = 80f;
@@ -121,8 +121,8 @@ public class PlayerCtrl : MonoBehaviour
     public CircleCollider2D roll;
     public PhysicsMaterial2D NoFriction;
 
-    private PlayerControllerSelector other;
-    Vector2 playeriss;
+    private PlayerControllerSelector controllerSelector;
+    Vector2 targetPosition;
     int direction;
 
     public GameObject boomerang;
@@ -272,7 +272,7 @@ public class PlayerCtrl : MonoBehaviour
         arrowSprite.enabled = false;
 
         // Base speed that the schemes changing speed go back to.
-        tempPlayerSpeed = playerSpeed;
+        basePlayerSpeed = playerSpeed;
 
         // sharedMaterial is the asset shared by every collider that uses it, so this friction
         // value applies to all of them. Turning the collider off and on makes the new friction
@@ -404,13 +404,13 @@ public class PlayerCtrl : MonoBehaviour
     /// </summary>
     void Grounded()
     {
-        Vector2 lineStuff = Vector2.down;
-        float lineOfSight = 1.3f;
-        Vector2 sled = new Vector2(transform.position.x - 0.15f, transform.position.y);
+        Vector2 rayDirection = Vector2.down;
+        float rayLength = 1.3f;
+        Vector2 rayOrigin = new Vector2(transform.position.x - 0.15f, transform.position.y);
 
         sndGrounded = Physics2D.OverlapCircle(feet.position, feetRadius, whatIsGround);
 
-        if (Physics2D.Raycast(sled, lineStuff, lineOfSight, whatIsGround).collider != null || sndGrounded)
+        if (Physics2D.Raycast(rayOrigin, rayDirection, rayLength, whatIsGround).collider != null || sndGrounded)
         {
             isGrounded = true;
         }
@@ -514,7 +514,7 @@ public class PlayerCtrl : MonoBehaviour
                 arTuriButParented = true;
 
                 myMultiDelegate += Controller5;
-                myMultiDelegate2 += Controller21FixedJumpTest;
+                myMultiDelegate2 += Controller5Fixed;
             }
             else if (controlChoosers[5]) // 6
             {
@@ -673,7 +673,7 @@ public class PlayerCtrl : MonoBehaviour
                 // Physics2D.gravity is global, so every body in the scene gets ten times normal
                 // gravity. The level end puts back -9.8.
                 Physics2D.gravity = new Vector2(0, -98f);
-                playerSpeed = tempPlayerSpeed;
+                playerSpeed = basePlayerSpeed;
 
                 walkAnimation = true;
 
@@ -814,7 +814,7 @@ public class PlayerCtrl : MonoBehaviour
                 stand.enabled = true;
 
                 myMultiDelegate -= Controller5;
-                myMultiDelegate2 -= Controller21FixedJumpTest;
+                myMultiDelegate2 -= Controller5Fixed;
 
 
 
@@ -875,7 +875,7 @@ public class PlayerCtrl : MonoBehaviour
                 jetpackSR.enabled = false;
                 rb.gravityScale = 4f;
 
-                playerSpeed = tempPlayerSpeed;
+                playerSpeed = basePlayerSpeed;
 
                 walkAnimation = true;
                 canJumpUpDown = true;
@@ -944,8 +944,8 @@ public class PlayerCtrl : MonoBehaviour
 
                 rb.gravityScale = 4f;
 
-                xController14 = false;
-                yController14 = 300;
+                controller14MovingDown = false;
+                controller14SpeedY = 300;
 
                 parallaxScript.parallaxActive = false;
                 parallaxScript.ResetParallax();
@@ -964,7 +964,7 @@ public class PlayerCtrl : MonoBehaviour
                 myMultiDelegate -= Controller15;
                 myMultiDelegate2 -= Controller15Fixed;
 
-                playerSpeed = tempPlayerSpeed;
+                playerSpeed = basePlayerSpeed;
 
                 rb.gravityScale = 4f;
 
@@ -1031,7 +1031,7 @@ public class PlayerCtrl : MonoBehaviour
 
                 stand.enabled = true;
                 rb.isKinematic = false;
-                playerSpeed = tempPlayerSpeed;
+                playerSpeed = basePlayerSpeed;
 
                 StopMovingXandY();
             }
@@ -1199,12 +1199,12 @@ public class PlayerCtrl : MonoBehaviour
     /// </summary>
     public void ClickController() //grazino reiksmes is contro selectoriaus i metoda kuris valdo abilitius ir ten issislaiko sito scripto metodus
     {
-        other = FindObjectOfType(typeof(PlayerControllerSelector)) as PlayerControllerSelector;
+        controllerSelector = FindObjectOfType(typeof(PlayerControllerSelector)) as PlayerControllerSelector;
 
         // Replaces the whole array with the one the selector returns. The chain below takes the
         // first set slot and skips slot 17. Slots 20 to 22 are read when no earlier slot is set,
         // so the returned array must then hold at least 23 entries.
-        controlChoosers = other.Senderis(controlChoosers);
+        controlChoosers = controllerSelector.Senderis(controlChoosers);
     }
 
     private void Controller2Fixed()
@@ -1296,7 +1296,7 @@ public class PlayerCtrl : MonoBehaviour
     {
         if (!canStartMoving)
         {
-            rb.velocity = new Vector2(0, yController14 * Time.deltaTime);
+            rb.velocity = new Vector2(0, controller14SpeedY * Time.deltaTime);
             if (canWalk)
             {
                 rb.velocity = new Vector2(0, 0);
@@ -1304,16 +1304,16 @@ public class PlayerCtrl : MonoBehaviour
             }
             if (canMoveCtrl14)
             {
-                if (!xController14)
+                if (!controller14MovingDown)
                 {
-                    yController14 = -300;
-                    xController14 = true;
+                    controller14SpeedY = -300;
+                    controller14MovingDown = true;
                     animJetpack.SetInteger("busena", 0);
                 }
                 else
                 {
-                    yController14 = 300;
-                    xController14 = false;
+                    controller14SpeedY = 300;
+                    controller14MovingDown = false;
                     animJetpack.SetInteger("busena", 1);
                 }
 
@@ -1397,33 +1397,33 @@ public class PlayerCtrl : MonoBehaviour
             canMoveCtrl17 = false;
             if (direction == 1)
             {
-                playeriss = new Vector2(xValue, yValue + 1.98f);
+                targetPosition = new Vector2(xValue, yValue + 1.98f);
                 yValue += 2;
             }
             else if (direction == 2)
             {
-                playeriss = new Vector2(xValue, yValue - 1.98f);
+                targetPosition = new Vector2(xValue, yValue - 1.98f);
                 yValue -= 2;
             }
             else if (direction == 3)
             {
-                playeriss = new Vector2(xValue - 2, yValue);
+                targetPosition = new Vector2(xValue - 2, yValue);
                 xValue -= 2;
             }
             else if (direction == 4)
             {
-                playeriss = new Vector2(xValue + 2, yValue);
+                targetPosition = new Vector2(xValue + 2, yValue);
                 xValue += 2;
             }
-            else { playeriss = new Vector2(xValue, yValue); }
+            else { targetPosition = new Vector2(xValue, yValue); }
 
-            transform.position = playeriss;
+            transform.position = targetPosition;
         }
     }
 
     /// <summary>
-    /// Runs only while grounded, so a jump keeps its take-off speed in the air. A tap is used once
-    /// to jump.
+    /// Walks only while grounded. In the air the sideways speed is 0, so a jump goes straight up. A
+    /// tap is used once to jump.
     /// </summary>
     private void Controller19Fixed()
     {
@@ -1475,7 +1475,7 @@ public class PlayerCtrl : MonoBehaviour
         }
     }
 
-    private void Controller21FixedJumpTest()
+    private void Controller5Fixed()
     {
         if (laikasJump)
         {
@@ -1957,16 +1957,16 @@ public class PlayerCtrl : MonoBehaviour
     /// </summary>
     public void AutoMove(float x, float y)
     {
-        playerisSpeed = x;
+        xPlayerSpeed = x;
         yPlayerSpeed = y;
 
         if (moveLeft)
         {
-            rb.velocity = new Vector2((playerisSpeed + testuojamPlatform) * Time.deltaTime, yPlayerSpeed);
+            rb.velocity = new Vector2((xPlayerSpeed + platformSpeedX) * Time.deltaTime, yPlayerSpeed);
         }
         else
         {
-            rb.velocity = new Vector2((playerisSpeed + testuojamPlatform) * Time.deltaTime, yPlayerSpeed);
+            rb.velocity = new Vector2((xPlayerSpeed + platformSpeedX) * Time.deltaTime, yPlayerSpeed);
         }
 
     }
@@ -2050,11 +2050,11 @@ public class PlayerCtrl : MonoBehaviour
     {
         if (moveLeft)
         {
-            rb.velocity = new Vector2(testuojamPlatform * Time.deltaTime, rb.velocity.y + testuojamPlatformY);
+            rb.velocity = new Vector2(platformSpeedX * Time.deltaTime, rb.velocity.y + platformSpeedY);
         }
         else
         {
-            rb.velocity = new Vector2(testuojamPlatform * Time.deltaTime, rb.velocity.y);
+            rb.velocity = new Vector2(platformSpeedX * Time.deltaTime, rb.velocity.y);
         }
     }
 
@@ -2137,7 +2137,7 @@ public class PlayerCtrl : MonoBehaviour
             canJumpUpDown = true;
             stand.enabled = true;
             rb.isKinematic = false;
-            playerSpeed = tempPlayerSpeed;
+            playerSpeed = basePlayerSpeed;
             nindzeSR.enabled = false;
             sfxReady = true;
         }
@@ -2145,13 +2145,13 @@ public class PlayerCtrl : MonoBehaviour
 
     /// <summary>
     /// Called with the platform's speed so that AutoMove and StopMoving add it to the player's
-    /// velocity. y decides whether the platform moves left.
+    /// velocity. movingLeft tells whether the platform moves left.
     /// </summary>
-    public void PlatformMove(float x, float yVerte, bool y)
+    public void PlatformMove(float x, float y, bool movingLeft)
     {
-        moveLeft = y;
-        testuojamPlatform = x;
-        testuojamPlatformY = yVerte;
+        moveLeft = movingLeft;
+        platformSpeedX = x;
+        platformSpeedY = y;
     }
 
     public void LaserHit()
