@@ -351,7 +351,7 @@ public class GameCtrl : MonoBehaviour
 
     public void DiedAndNoSecondChance()
     {
-        secondChacneMenuAcnimator.SetBool("PirkimoPatvirtinimas", false); ;
+        secondChacneMenuAcnimator.SetBool("PirkimoPatvirtinimas", false);
         // Game over resets the run to startingLives, which includes the store bonus.
         DataCtrl.instance.data.tapsCount = 0;
         DataCtrl.instance.data.lives = startingLives;
@@ -438,11 +438,11 @@ public class GameCtrl : MonoBehaviour
         levelCompleteMenuAnimator.SetBool("PirkimoPatvirtinimas", true);
         DataCtrl.instance.SaveData();
 
-        StartCoroutine(DeactivaingBackground());
+        StartCoroutine(DeactivatingBackgroundMusic());
 
     }
 
-    IEnumerator DeactivaingBackground()
+    IEnumerator DeactivatingBackgroundMusic()
     {
 
         // Realtime wait because the game is paused (timeScale 0) when this starts.
@@ -507,13 +507,13 @@ public class GameCtrl : MonoBehaviour
     public void UpdateTapsCount()
     {
         DataCtrl.instance.data.tapsCount = DataCtrl.instance.data.tapsCount+1;
-        txtTapsCount.text = DataCtrl.instance.data.tapsCount.ToString(); ;
+        txtTapsCount.text = DataCtrl.instance.data.tapsCount.ToString();
     }
 
     public void UpdateLives()
     {
         DataCtrl.instance.data.lives = DataCtrl.instance.data.lives - 1;
-        txtLives.text = DataCtrl.instance.data.lives.ToString(); ;
+        txtLives.text = DataCtrl.instance.data.lives.ToString();
     }
 
 

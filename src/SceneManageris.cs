@@ -157,7 +157,7 @@ public class SceneManageris : MonoBehaviour
             DataCtrl.instance.data.livesLostOnScene = 0;
 
 
-            // Counter values 0 to 29 advance normally, which gives thirty levels. From 30 on, the
+            // Counter values up to 29 advance normally, which gives thirty levels. From 30 on, the
             // boss or the extended random run takes over.
             if (canCall == true && DataCtrl.instance.data.totalLevelsLoaded <= 29)
             {
@@ -348,10 +348,10 @@ public class SceneManageris : MonoBehaviour
         Time.timeScale = 1;
 
         StartCoroutine(EndSceneTeleporter());
-        StartCoroutine(Fading2());
+        StartCoroutine(ClearingFade());
 
     }
-    IEnumerator Fading2()
+    IEnumerator ClearingFade()
     {
         anim.SetBool("Fade", false);
 
@@ -425,10 +425,10 @@ public class SceneManageris : MonoBehaviour
     public void ReloadENDLevels()
     {
         player.transform.position = new Vector3(25f, -36.75f, 1f);
-        StartCoroutine(aaa());
+        StartCoroutine(FadeAndReloadEndLevels());
     }
 
-    IEnumerator aaa()
+    IEnumerator FadeAndReloadEndLevels()
     {
         anim.SetBool("Fade", true);
         anim.speed = .15f;

@@ -7,21 +7,22 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Main menu and level-select controller. Level buttons fill the start panel and store the chosen
-/// scene in DataCtrl; play() resets per-run state and bandom() fades out before loading a scene.
+/// scene in DataCtrl; play() resets per-run state and FadeAndLoadScene() fades out before loading
+/// a scene.
 /// </summary>
 public class menu : MonoBehaviour
 {
-    private string dataFilePath2;
+    private string levelManagerFilePath;
     private BinaryFormatter bf;
-    private string dataFilePath1;
+    private string gameDataFilePath;
     public GameData data;
     public TileSpriteChanger tileSpriteChanger;
 
     void Start()
     {
         bf = new BinaryFormatter();
-        dataFilePath2 = Application.persistentDataPath + "/levelmanager.dat";
-        dataFilePath1 = Application.persistentDataPath + "/game.dat";
+        levelManagerFilePath = Application.persistentDataPath + "/levelmanager.dat";
+        gameDataFilePath = Application.persistentDataPath + "/game.dat";
         catDollarzAmountUpdater();
 
         Application.targetFrameRate = 60;
@@ -111,14 +112,14 @@ public class menu : MonoBehaviour
         UIScript.Instance.UnlockTimeAchievement();
     }
   
-    int startLevel = 0;
+    int nextScreen = 0;
     /// <summary>
     /// Resets all per-level counters and flags before the level scene loads. sceneToLoad must
     /// already be set by a level button, because it becomes LevelToLoad and the random range base.
     /// </summary>
     public void play()
     {
-        startLevel = 0;
+        nextScreen = 0;
         DataCtrl.instance.data.DiedOnThisLevel = false;
         DataCtrl.instance.data.FirstTimeDiedOnThisLevel = true;
         DataCtrl.instance.data.diedAndWatchedAdForExtraLives = 0;
@@ -157,8 +158,8 @@ public class menu : MonoBehaviour
             startPanelsAnimator.SetBool("PirkimoPatvirtinimas", false);
         }
         
-        // startLevel 0 makes bandom() load scene 3 once the fade completes.
-        StartCoroutine(bandom());
+        // nextScreen 0 makes FadeAndLoadScene() load scene 3 once the fade completes.
+        StartCoroutine(FadeAndLoadScene());
     }
 
     public GameObject overlay;
@@ -476,12 +477,12 @@ public class menu : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows three stars from arZvaigzduteUzdirbta[a], [a+1] and [a+2]. The array must hold at
-    /// least a + 3 entries. The top index used here is 35.
+    /// Shows three stars from arZvaigzduteUzdirbta[firstStarIndex] and the two after it. The array
+    /// must hold at least firstStarIndex + 3 entries. The top index used here is 35.
     /// </summary>
-    private void StarsInPopUpMenu(int a)
+    private void StarsInPopUpMenu(int firstStarIndex)
     {
-        if(DataCtrl.instance.data.arZvaigzduteUzdirbta[a] == true)
+        if(DataCtrl.instance.data.arZvaigzduteUzdirbta[firstStarIndex] == true)
         {
             emptyStars[0].enabled = false;
             fullStars[0].enabled = true;
@@ -492,7 +493,7 @@ public class menu : MonoBehaviour
             fullStars[0].enabled = false;
         }
 
-        if (DataCtrl.instance.data.arZvaigzduteUzdirbta[a+1] == true)
+        if (DataCtrl.instance.data.arZvaigzduteUzdirbta[firstStarIndex + 1] == true)
         {
             emptyStars[1].enabled = false;
             fullStars[1].enabled = true;
@@ -503,7 +504,7 @@ public class menu : MonoBehaviour
             fullStars[1].enabled = false;
         }
 
-        if (DataCtrl.instance.data.arZvaigzduteUzdirbta[a+2] == true)
+        if (DataCtrl.instance.data.arZvaigzduteUzdirbta[firstStarIndex + 2] == true)
         {
             emptyStars[2].enabled = false;
             fullStars[2].enabled = true;
@@ -589,7 +590,7 @@ public class menu : MonoBehaviour
             {
 
                 // Reads arKarunaUzdirbta at index whichLevelToCheckForStars - 1. The value must be
-                // 1 to 13, and finalRandom (13) is handled above.
+                // 1 to 12; random-all (13) sets finalRandom and is handled above.
                 if (DataCtrl.instance.data.arKarunaUzdirbta[DataCtrl.instance.data.whichLevelToCheckForStars - 1] == true)
                 {
                     txtRandomMode.color = new Color32(255, 255, 255, 255);
@@ -659,28 +660,28 @@ public class menu : MonoBehaviour
 
     public void LevelSelectMenu()
     {
-        startLevel = 1;
-        StartCoroutine(bandom());
+        nextScreen = 1;
+        StartCoroutine(FadeAndLoadScene());
     }
     public void MainMenu()
     {
-        startLevel = 3;
-        StartCoroutine(bandom());
+        nextScreen = 3;
+        StartCoroutine(FadeAndLoadScene());
     }
     public void Store()
     {
-        startLevel = 2;
-        StartCoroutine(bandom());
+        nextScreen = 2;
+        StartCoroutine(FadeAndLoadScene());
     }
     public void Settings()
     {
-        startLevel = 4;
-        StartCoroutine(bandom());
+        nextScreen = 4;
+        StartCoroutine(FadeAndLoadScene());
     }
     public void BuyExtra()
     {
-        startLevel = 6;
-        StartCoroutine(bandom());
+        nextScreen = 6;
+        StartCoroutine(FadeAndLoadScene());
     }
     /// <summary>
     /// Closes the popup and drops choices that exist only while it is open. startPanels is turned
@@ -699,7 +700,7 @@ public class menu : MonoBehaviour
         }
 
         overlay.SetActive(false);
-        startPanelsAnimator.SetBool("PirkimoPatvirtinimas", false); ;
+        startPanelsAnimator.SetBool("PirkimoPatvirtinimas", false);
         DataCtrl.instance.data.loadRandomized = false;
 
         DataCtrl.instance.data.easyModeEnabled = false;
@@ -726,8 +727,8 @@ public class menu : MonoBehaviour
     }
     public void ExitGame()
     {
-        startLevel = 5;
-        StartCoroutine(bandom());
+        nextScreen = 5;
+        StartCoroutine(FadeAndLoadScene());
     }
     public void cancelExitMenu()
     {
@@ -754,20 +755,16 @@ public class menu : MonoBehaviour
 
 
     /// <summary>
-    /// Fades the screen, waits until fadedOUT is true, then loads the scene chosen by startLevel. A
+    /// Fades the screen, waits until fadedOUT is true, then loads the scene chosen by nextScreen. A
     /// FadingScreenCtrl must exist in the scene, or the next line throws.
     /// </summary>
-    IEnumerator bandom()
+    IEnumerator FadeAndLoadScene()
     {
         FadingScreenCtrl fadingScreen = FindObjectOfType(typeof(FadingScreenCtrl)) as FadingScreenCtrl;
 
         fadingScreen.FadeINCaller();
 
-        yield return new WaitUntil(() =>
-        {
-            var isFadedTemp = true;
-            return fadingScreen.fadedOUT == isFadedTemp;
-        });
+        yield return new WaitUntil(() => fadingScreen.fadedOUT == true);
 
 
 
@@ -775,12 +772,12 @@ public class menu : MonoBehaviour
         // Level loads keep timeScale at 0. The level scene is expected to restore it, while the
         // menu scenes reset it to 1 below.
         Time.timeScale = 0;
-        if (startLevel == 0)
+        if (nextScreen == 0)
         {
             SceneManager.LoadScene(3);
             DataCtrl.instance.ActivateBackgroundMusic();
         }
-        else if(startLevel==1)
+        else if(nextScreen==1)
         {
             Time.timeScale = 1;
 
@@ -797,26 +794,26 @@ public class menu : MonoBehaviour
 
             
         }
-        else if(startLevel == 2)
+        else if(nextScreen == 2)
         {
             Time.timeScale = 1;
             SceneManager.LoadScene(1);
         }
-        else if (startLevel == 3)
+        else if (nextScreen == 3)
         {
             Time.timeScale = 1;
             SceneManager.LoadScene(372);
         }
-        else if (startLevel == 4)
+        else if (nextScreen == 4)
         {
             Time.timeScale = 1;
             SceneManager.LoadScene(370);
         }
-        else if (startLevel == 5)
+        else if (nextScreen == 5)
         {
             Application.Quit();
         }
-        else if(startLevel == 6)
+        else if(nextScreen == 6)
         {
             Time.timeScale = 1;
             SceneManager.LoadScene(375);
