@@ -38,8 +38,6 @@ public class LaserBeam : MonoBehaviour
     [Tooltip("Laser Firing Duration")]
     public float rayDuration;
 
-    [Tooltip("The Laser Glow Sprite")]
-
     bool laserOn;
     public bool switchOn = true;
     LineRenderer lineRenderer;
@@ -171,7 +169,7 @@ public class LaserBeam : MonoBehaviour
 
             if (meltParticle == null)
             {
-                meltParticle = (GameObject)Instantiate(laserMeltEmitter, rayBeginPos.position, Quaternion.identity);
+                meltParticle = Instantiate(laserMeltEmitter, rayBeginPos.position, Quaternion.identity);
                 meltParticle.transform.parent = this.transform;
             }
 
@@ -211,7 +209,7 @@ public class LaserBeam : MonoBehaviour
                 }
                 if (hitParticle == null)
                 {
-                    hitParticle = (GameObject)Instantiate(laserHitEmitter, hit.point, Quaternion.identity);
+                    hitParticle = Instantiate(laserHitEmitter, hit.point, Quaternion.identity);
                     hitParticle.transform.parent = this.transform;
                 }
 
@@ -228,8 +226,7 @@ public class LaserBeam : MonoBehaviour
                     Destroy(hitParticle);
                 }
 
-                var theLerpEnd = _lerpLaser();
-                var lerpPoinEnd = Vector2.Lerp(rayBeginPos.position, endPos, theLerpEnd * 3);
+                var lerpPoinEnd = Vector2.Lerp(rayBeginPos.position, endPos, _lerpLaser() * 3);
 
                 lineRenderer.SetPosition(0, rayBeginPos.position);
                 lineRenderer.SetPosition(1, lerpPoinEnd);
@@ -293,9 +290,7 @@ public class LaserBeam : MonoBehaviour
         }
 
 
-        float t = currentLerpTime / lerpTime;
-
-        return t;
+        return currentLerpTime / lerpTime;
     }
 
 

@@ -22,7 +22,7 @@ public class MovingAtoB : MonoBehaviour
     public bool nuNa;
     Rigidbody2D rb;
     public Animator anim;
-    bool bandom = true;
+    bool canStartWaiting = true;
     public float getFasterSpeed = 0.005f;
 
     private void Awake()
@@ -91,11 +91,11 @@ public class MovingAtoB : MonoBehaviour
         if (transform.position == pos1.position)
         {
             nextPos = pos2.position;
-            // bandom guards against starting a second coroutine on every physics step while the
-            // body sits at the end point.
-            if (bandom == true)
+            // canStartWaiting guards against starting a second coroutine on every physics step while
+            // the body sits at the end point.
+            if (canStartWaiting == true)
             {
-                bandom = false;
+                canStartWaiting = false;
                 speed = 0;
                 StartCoroutine("Waiting");
             }
@@ -105,9 +105,9 @@ public class MovingAtoB : MonoBehaviour
         if (transform.position == pos2.position)
         {
             nextPos = pos1.position;
-            if (bandom == true)
+            if (canStartWaiting == true)
             {
-                bandom = false;
+                canStartWaiting = false;
                 speed = 0;
                 StartCoroutine("Waiting2");
             }
@@ -122,10 +122,10 @@ public class MovingAtoB : MonoBehaviour
     /// </summary>
     void LerpPosChanger()
     {
-        if (bandom == true)
+        if (canStartWaiting == true)
         {
             StartCoroutine("LerpWaitTime");
-            bandom = false;
+            canStartWaiting = false;
         }
 
     }
@@ -172,7 +172,7 @@ public class MovingAtoB : MonoBehaviour
             nextPos = pos2.position;
         }
 
-        bandom = true;
+        canStartWaiting = true;
 
 
     }
@@ -201,12 +201,13 @@ public class MovingAtoB : MonoBehaviour
 
     }
     /// <summary>
-    /// The 0.2 second delay lets the body leave the end point before bandom allows another pause.
+    /// The 0.2 second delay lets the body leave the end point before canStartWaiting allows another
+    /// pause.
     /// </summary>
     IEnumerator BoolReset()
     {
         yield return new WaitForSeconds(0.2f);
-        bandom = true;
+        canStartWaiting = true;
     }
 
     public void SpeedChange(float x)
@@ -216,16 +217,16 @@ public class MovingAtoB : MonoBehaviour
     }
 
     /// <summary>
-    /// x is the speed away from pos2, y the speed away from pos1 and also the speed right away, z
-    /// the pause at pos1, and b the nuNa choice.
+    /// newSpeed1 is the speed away from pos2, newSpeed2 the speed away from pos1 and also the speed
+    /// right away, newWaitTime the pause at pos1, and newNuNa the nuNa choice.
     /// </summary>
-    public void AdjustableSpeed(float x, float y, float z, bool b)
+    public void AdjustableSpeed(float newSpeed1, float newSpeed2, float newWaitTime, bool newNuNa)
     {
-        speed = y;
-        speed1 = x;
-        speed2 = y;
-        waitTime = z;
-        nuNa = b;
+        speed = newSpeed2;
+        speed1 = newSpeed1;
+        speed2 = newSpeed2;
+        waitTime = newWaitTime;
+        nuNa = newNuNa;
         if (anim != null)
         {
             anim.enabled = true;

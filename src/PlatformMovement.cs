@@ -33,7 +33,7 @@ public class PlatformMovement : MonoBehaviour {
 
     private bool minusSpeed = true;
 
-    private bool bandom = true;
+    private bool canStartWaiting = true;
     private bool arJauSustabdePlayer;
 
 
@@ -96,11 +96,11 @@ public class PlatformMovement : MonoBehaviour {
 
             nextPos = pos2.position;
 
-            // bandom stays false until 0.2 s after the pause ends. This makes each arrival trigger
-            // one pause while the platform sits on the end point.
-            if(bandom)
+            // canStartWaiting stays false until 0.2 s after the pause ends. This makes each arrival
+            // trigger one pause while the platform sits on the end point.
+            if(canStartWaiting)
             {
-                bandom = false;
+                canStartWaiting = false;
                 speed = 0;
                 // Leaving pos1 uses speed2 and clears minusSpeed. Leaving pos2 uses speed1 and
                 // sets it.
@@ -113,9 +113,9 @@ public class PlatformMovement : MonoBehaviour {
 
             nextPos = pos1.position;
 
-            if (bandom)
+            if (canStartWaiting)
             {
-                bandom = false;
+                canStartWaiting = false;
                 speed = 0;
                 StartCoroutine("Waiting2");
             }
@@ -131,7 +131,6 @@ public class PlatformMovement : MonoBehaviour {
 
     public void Moving(float x)
     {
-        // FixedUpdate passes speed back in, so this assignment is what keeps speed between steps.
         speed = x;
         if(!willJumpOnPlatform)
         {
@@ -168,7 +167,7 @@ public class PlatformMovement : MonoBehaviour {
     IEnumerator BoolReset()
     {
         yield return new WaitForSeconds(.2f);
-        bandom = true;
+        canStartWaiting = true;
     }
 
     IEnumerator WaitingAtTheMoment()

@@ -6,10 +6,6 @@ using UnityEngine;
 /// </summary>
 public class UIScript : MonoBehaviour
 {
-    public UIScript()
-    {
-    }
-
     public static UIScript Instance { get; private set; }
 
     /// <summary>

@@ -36,7 +36,7 @@ public class btnColorChooser : MonoBehaviour
 
     private void Awake()
     {
-        if ((DataCtrl.instance.data.tileColor == 1))
+        if (DataCtrl.instance.data.tileColor == 1)
         {
             soundFillColor.color = new Color32(17, 67, 79, 255);
             soundBackgroundColor.color = new Color32(86, 165, 176, 255);
@@ -50,7 +50,7 @@ public class btnColorChooser : MonoBehaviour
             musicHandle.sprite = elekrineNata;
             musicHandle.color = new Color32(128, 229, 210, 255);
         }
-        else if ((DataCtrl.instance.data.tileColor == 4))
+        else if (DataCtrl.instance.data.tileColor == 4)
         {
             soundFillColor.color = new Color32(14, 74, 19, 255);
             soundBackgroundColor.color = new Color32(115, 235, 113, 255);
@@ -82,11 +82,11 @@ public class btnColorChooser : MonoBehaviour
         Object[] buttonsAll = Resources.LoadAll("UI/btn_all");
         Object[] buttonsRest = Resources.LoadAll("UI/btnRest");
 
-        if ((DataCtrl.instance.data.tileColor == 1))
+        if (DataCtrl.instance.data.tileColor == 1)
         {
             btnPauseOriginaliamUI.sprite = (Sprite)buttonsAll[17];
         }
-        else if ((DataCtrl.instance.data.tileColor == 4))
+        else if (DataCtrl.instance.data.tileColor == 4)
         {
             btnPauseOriginaliamUI.sprite = (Sprite)buttonsAll[23];
         }
@@ -95,12 +95,12 @@ public class btnColorChooser : MonoBehaviour
             btnPauseOriginaliamUI.sprite = (Sprite)buttonsAll[34];
         }
 
-        if ((DataCtrl.instance.data.tileColor == 1))
+        if (DataCtrl.instance.data.tileColor == 1)
         {
             btnSkipScene.sprite = (Sprite)buttonsAll[6];
             btnResetScene.sprite = (Sprite)buttonsAll[6];
         }
-        else if ((DataCtrl.instance.data.tileColor == 4))
+        else if (DataCtrl.instance.data.tileColor == 4)
         {
             btnSkipScene.sprite = (Sprite)buttonsAll[7];
             btnResetScene.sprite = (Sprite)buttonsAll[7];
@@ -111,11 +111,11 @@ public class btnColorChooser : MonoBehaviour
             btnResetScene.sprite = (Sprite)buttonsAll[5];
         }
 
-        if ((DataCtrl.instance.data.tileColor == 1))
+        if (DataCtrl.instance.data.tileColor == 1)
         {
             pauseBlokasFonas.sprite = (Sprite)buttonsAll[6];
         }
-        else if ((DataCtrl.instance.data.tileColor == 4))
+        else if (DataCtrl.instance.data.tileColor == 4)
         {
             pauseBlokasFonas.sprite = (Sprite)buttonsAll[7];
         }
@@ -124,11 +124,11 @@ public class btnColorChooser : MonoBehaviour
             pauseBlokasFonas.sprite = (Sprite)buttonsAll[5];
         }
 
-        if ((DataCtrl.instance.data.tileColor == 1))
+        if (DataCtrl.instance.data.tileColor == 1)
         {
             btnHome.sprite = (Sprite)buttonsAll[11];
         }
-        else if ((DataCtrl.instance.data.tileColor == 4))
+        else if (DataCtrl.instance.data.tileColor == 4)
         {
             btnHome.sprite = (Sprite)buttonsAll[21];
         }
@@ -137,11 +137,11 @@ public class btnColorChooser : MonoBehaviour
             btnHome.sprite = (Sprite)buttonsAll[29];
         }
 
-        if ((DataCtrl.instance.data.tileColor == 1))
+        if (DataCtrl.instance.data.tileColor == 1)
         {
             btnRestart.sprite = (Sprite)buttonsAll[13];
         }
-        else if ((DataCtrl.instance.data.tileColor == 4))
+        else if (DataCtrl.instance.data.tileColor == 4)
         {
             btnRestart.sprite = (Sprite)buttonsAll[24];
         }
@@ -150,11 +150,11 @@ public class btnColorChooser : MonoBehaviour
             btnRestart.sprite = (Sprite)buttonsAll[36];
         }
 
-        if ((DataCtrl.instance.data.tileColor == 1))
+        if (DataCtrl.instance.data.tileColor == 1)
         {
             btnResume.sprite = (Sprite)buttonsAll[14];
         }
-        else if ((DataCtrl.instance.data.tileColor == 4))
+        else if (DataCtrl.instance.data.tileColor == 4)
         {
             btnResume.sprite = (Sprite)buttonsAll[25];
         }
@@ -163,11 +163,11 @@ public class btnColorChooser : MonoBehaviour
             btnResume.sprite = (Sprite)buttonsAll[35];
         }
 
-        if ((DataCtrl.instance.data.tileColor == 1))
+        if (DataCtrl.instance.data.tileColor == 1)
         {
             btnMusic.sprite = (Sprite)buttonsAll[12];
         }
-        else if ((DataCtrl.instance.data.tileColor == 4))
+        else if (DataCtrl.instance.data.tileColor == 4)
         {
             btnMusic.sprite = (Sprite)buttonsAll[22];
         }
@@ -176,11 +176,11 @@ public class btnColorChooser : MonoBehaviour
             btnMusic.sprite = (Sprite)buttonsAll[33];
         }
 
-        if ((DataCtrl.instance.data.tileColor == 1))
+        if (DataCtrl.instance.data.tileColor == 1)
         {
             btnSound.sprite = (Sprite)buttonsAll[15];
         }
-        else if ((DataCtrl.instance.data.tileColor == 4))
+        else if (DataCtrl.instance.data.tileColor == 4)
         {
             btnSound.sprite = (Sprite)buttonsAll[26];
         }
@@ -189,11 +189,11 @@ public class btnColorChooser : MonoBehaviour
             btnSound.sprite = (Sprite)buttonsAll[39];
         }
 
-        if ((DataCtrl.instance.data.tileColor == 1))
+        if (DataCtrl.instance.data.tileColor == 1)
         {
             secondChanceBlokasFonas.sprite = (Sprite)buttonsAll[6];
         }
-        else if ((DataCtrl.instance.data.tileColor == 4))
+        else if (DataCtrl.instance.data.tileColor == 4)
         {
             secondChanceBlokasFonas.sprite = (Sprite)buttonsAll[7];
         }
@@ -202,11 +202,11 @@ public class btnColorChooser : MonoBehaviour
             secondChanceBlokasFonas.sprite = (Sprite)buttonsAll[5];
         }
 
-        if ((DataCtrl.instance.data.tileColor == 1))
+        if (DataCtrl.instance.data.tileColor == 1)
         {
             btnCancel.sprite = (Sprite)buttonsAll[10];
         }
-        else if ((DataCtrl.instance.data.tileColor == 4))
+        else if (DataCtrl.instance.data.tileColor == 4)
         {
             btnCancel.sprite = (Sprite)buttonsAll[20];
         }
@@ -215,11 +215,11 @@ public class btnColorChooser : MonoBehaviour
             btnCancel.sprite = (Sprite)buttonsAll[9];
         }
 
-        if ((DataCtrl.instance.data.tileColor == 1))
+        if (DataCtrl.instance.data.tileColor == 1)
         {
             btnGiveUp.sprite = (Sprite)buttonsAll[10];
         }
-        else if ((DataCtrl.instance.data.tileColor == 4))
+        else if (DataCtrl.instance.data.tileColor == 4)
         {
             btnGiveUp.sprite = (Sprite)buttonsAll[20];
         }
@@ -228,11 +228,11 @@ public class btnColorChooser : MonoBehaviour
             btnGiveUp.sprite = (Sprite)buttonsAll[9];
         }
 
-        if ((DataCtrl.instance.data.tileColor == 1))
+        if (DataCtrl.instance.data.tileColor == 1)
         {
             btnWatchAd.sprite = (Sprite)buttonsAll[16];
         }
-        else if ((DataCtrl.instance.data.tileColor == 4))
+        else if (DataCtrl.instance.data.tileColor == 4)
         {
             btnWatchAd.sprite = (Sprite)buttonsAll[27];
         }
@@ -241,7 +241,7 @@ public class btnColorChooser : MonoBehaviour
             btnWatchAd.sprite = (Sprite)buttonsAll[40];
         }
 
-        if ((DataCtrl.instance.data.tileColor == 1))
+        if (DataCtrl.instance.data.tileColor == 1)
         {
             levelCompleteBlokas.sprite = (Sprite)buttonsAll[6];
             kairysBlokas.sprite = (Sprite)buttonsAll[6];
@@ -251,7 +251,7 @@ public class btnColorChooser : MonoBehaviour
             watchVideoAd.sprite = (Sprite)buttonsAll[16];
             leaderboard.sprite = (Sprite)buttonsRest[1];
         }
-        else if ((DataCtrl.instance.data.tileColor == 4))
+        else if (DataCtrl.instance.data.tileColor == 4)
         {
             levelCompleteBlokas.sprite = (Sprite)buttonsAll[7];
             kairysBlokas.sprite = (Sprite)buttonsAll[7];
