@@ -13,13 +13,13 @@ public class DataCtrl : MonoBehaviour
     public GameData data;
     public AudioClip bosoMuzika;
     public AudioClip reguliariMuzika;
-    private List<int> list = new List<int>();
+    private List<int> randomLevelPool = new List<int>();
     [HideInInspector]
     public List<int> catDollarsList = new List<int>();
     private string dataFilePath;
     private BinaryFormatter bf;
     public int randomNumber;
-    private int j;
+    private int randomPicks;
     public int sceneForLoading;
     public int rangeOfLevels;
     public int listLength;
@@ -54,22 +54,22 @@ public class DataCtrl : MonoBehaviour
 
     public void RandomBegin()
     {
-        list.RemoveAll(item => true);
+        randomLevelPool.RemoveAll(item => true);
         for (int k = rangeOfLevels; k < (rangeOfLevels + data.randomRange); k++)
         {
-            list.Add(k);
+            randomLevelPool.Add(k);
         }
-        j = 0;
+        randomPicks = 0;
     }
 
     public void RandomLevel()
     {
-        if (data.canRandomize == true && j < data.randomRange)
+        if (data.canRandomize == true && randomPicks < data.randomRange)
         {
-            j++;
-            int pos = UnityEngine.Random.Range(0, list.Count);
-            randomNumber = list[pos];
-            list.RemoveAt(pos);
+            randomPicks++;
+            int pos = UnityEngine.Random.Range(0, randomLevelPool.Count);
+            randomNumber = randomLevelPool[pos];
+            randomLevelPool.RemoveAt(pos);
         }
         sceneForLoading = randomNumber;
     }

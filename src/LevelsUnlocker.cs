@@ -5,19 +5,19 @@ public class LevelsUnlocker : MonoBehaviour
 {
     public Button[] btnLevels;
     public SpriteRenderer[] locks;
-    int y;
+    int levelsLeft;
 
     private void Start()
     {
-        y = DataCtrl.instance.data.howManyLevelsUnlocked;
+        levelsLeft = DataCtrl.instance.data.howManyLevelsUnlocked;
         int i = 0;
         // This runs howManyLevelsUnlocked + 1 times. A value of 2 enables buttons 0, 1 and 2, and
         // both arrays need at least that many entries. A negative value enables none.
-        while (y >= 0)
+        while (levelsLeft >= 0)
         {
             btnLevels[i].enabled = true;
             locks[i].enabled = false;
-            y = y - 1;
+            levelsLeft = levelsLeft - 1;
             i++;
         }
     }

@@ -11,9 +11,6 @@ public class Line : MonoBehaviour
     void Start()
     {
         lr = GetComponent<LineRenderer>();
-
-        Vector3 lol = startPosition.transform.position;
-        Vector3 lol2 = endPosition.transform.position;
     }
 
     /// <summary>
@@ -22,10 +19,8 @@ public class Line : MonoBehaviour
     /// </summary>
     private void FixedUpdate()
     {
-        Vector3 lol = endPosition.transform.position;
-        Vector3 lol2 = startPosition.transform.position;
-        positions[0] = lol2;
-        positions[1] = lol;
+        positions[0] = startPosition.transform.position;
+        positions[1] = endPosition.transform.position;
 
         lr.positionCount = positions.Length;
         lr.SetPositions(positions);

@@ -27,21 +27,21 @@ public class MinaSpawnerBoss : MonoBehaviour
     /// </summary>
     void SpawnMina()
     {
-        int WhichTheTargetPos = Random.Range(0, 20);
+        int spawnIndex = Random.Range(0, 20);
 
 
 
         nextPOS = new Vector2(minaGoalPos.transform.position.x, minaGoalPos.transform.position.y);
-        Vector2 ThisPos = new Vector2(minaInitPos[WhichTheTargetPos].transform.position.x, minaInitPos[WhichTheTargetPos].transform.position.y);
+        Vector2 startPos = new Vector2(minaInitPos[spawnIndex].transform.position.x, minaInitPos[spawnIndex].transform.position.y);
 
         // Unit vector from spawn to goal. For example, start (0,0) and goal (3,4) give (0.6,0.8).
         // A zero-length difference normalizes to zero, so the mine stays still.
-        direction = nextPOS - ThisPos;
+        direction = nextPOS - startPos;
         direction.Normalize();
 
-        SFXCtrl.instance.ExplosionDumai(minaInitPos[WhichTheTargetPos].transform.position);
+        SFXCtrl.instance.ExplosionDumai(minaInitPos[spawnIndex].transform.position);
 
-        minaInstance = Instantiate(mina, minaInitPos[WhichTheTargetPos].transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
+        minaInstance = Instantiate(mina, minaInitPos[spawnIndex].transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
         if (minaInstance != null)
         {
             rb = minaInstance.GetComponent<Rigidbody2D>();

@@ -45,7 +45,6 @@ public class MissileActivator : MonoBehaviour
                 missileScript.spriteRendererr.sprite = missileAttack;
             }
 
-            // active is set before Activated() so that method sees the missile as running.
             missileScript.active = true;
             missileScript.Activated();
 

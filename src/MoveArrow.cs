@@ -14,7 +14,7 @@ public class MoveArrow : MonoBehaviour
     private float mouseDistance;
     private float lastMouseDistance;
     private float moveByWhat;
-    private Vector3 lasPos;
+    private Vector3 lastPos;
     private bool trackMouse;
     private float totalMoved;
 
@@ -38,7 +38,7 @@ public class MoveArrow : MonoBehaviour
     void Start()
     {
 
-        lasPos = Vector3.zero;
+        lastPos = Vector3.zero;
         playerCtrl = player.GetComponent<PlayerCtrl>();
 
 
@@ -57,7 +57,7 @@ public class MoveArrow : MonoBehaviour
             if (galiSpaust && Input.GetMouseButton(0))
             {
                 trackMouse = true;
-                lasPos = Input.mousePosition;
+                lastPos = Input.mousePosition;
                 galiJudet = true;
                 galiSpaust = false;
             }
@@ -88,8 +88,8 @@ public class MoveArrow : MonoBehaviour
             Vector3 currentPos = Input.mousePosition;
 
             // X and Y deltas add into one value, so a diagonal drag of (+10,-10) pixels nets zero.
-            mouseDistance += currentPos.x - lasPos.x;
-            mouseDistance += currentPos.y - lasPos.y;
+            mouseDistance += currentPos.x - lastPos.x;
+            mouseDistance += currentPos.y - lastPos.y;
 
             // The arrow moves only toward the allowed side: positive drag while left of pointB,
             // negative drag while right of pointC.
@@ -99,12 +99,12 @@ public class MoveArrow : MonoBehaviour
                 // moves it down along its local y.
                 moveByWhat = (mouseDistance - lastMouseDistance) / 100;
                 transform.Translate(0, -moveByWhat, 0);
-                remainingMouseDistance += currentPos.x - lasPos.x;
+                remainingMouseDistance += currentPos.x - lastPos.x;
             }
 
 
             lastMouseDistance = mouseDistance;
-            lasPos = currentPos;
+            lastPos = currentPos;
         }
     }
 }

@@ -9,8 +9,8 @@ public class OnDestroyExplosion : MonoBehaviour {
 		// or sound.
 		if (!GameCtrl.instance.sceneEnding) {
 
-			// The first destroyed cat-dollar only raises the flag. Later ones fall through to the
-			// effect branches.
+			// A cat-dollar that the player collects (PlayerCtrl clears the flag) only raises the flag
+			// again. Any other falls through to the effect branches.
 			if (thisIsCatdollar && !GameCtrl.instance.CatDollarShouldExplode)
             {
 				GameCtrl.instance.CatDollarShouldExplode = true;

@@ -11,7 +11,7 @@ public class PlayGamesScript : MonoBehaviour
 
     public static PlayGamesScript Instance;
 
-    private static bool nuNa;
+    private static bool scoresValid;
     private static float kiekis = 5;
     private static string zaidejoTaskai;
     private static string zaidejoVardas;
@@ -143,9 +143,9 @@ public class PlayGamesScript : MonoBehaviour
             Debug.Log(data.PlayerScore?.userID);
             Debug.Log(data.PlayerScore?.formattedValue);
 
-            nuNa = data.Valid;
+            scoresValid = data.Valid;
 
-            kiekis = (float)data.ApproximateCount;
+            kiekis = data.ApproximateCount;
             zaidejoTaskai = data.PlayerScore?.formattedValue;
             zaidejoVardas = data.PlayerScore?.userID;
 

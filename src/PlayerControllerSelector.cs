@@ -28,11 +28,11 @@ public class PlayerControllerSelector : MonoBehaviour
     /// after the current frame, so the array is still returned now and the marker can be read once
     /// per level.
     /// </summary>
-    public bool[] Senderis(bool[] Testing)
+    public bool[] Senderis(bool[] choosers)
     {
-        Testing = controlChooseris;
+        choosers = controlChooseris;
 
         Destroy(this.gameObject);
-        return Testing;
+        return choosers;
     }
 }

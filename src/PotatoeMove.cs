@@ -46,12 +46,12 @@ public class PotatoeMove : MonoBehaviour
     }
 
     private bool canSwitch = true;
-    private bool stillSwithc = true;
+    private bool stillSwitching = true;
 
     /// <summary>
     /// Sequence: the first call waits 0.5 s. Switching then clears canSwitch, so the second call
-    /// clears stillSwithc and waits 1 s. After two flips, about 2 s in, Switching starts the run at
-    /// speed 7.
+    /// clears stillSwitching and waits 1 s. After two flips, about 2 s in, Switching starts the run
+    /// at speed 7.
     /// </summary>
     public void StartSwitching()
     {
@@ -64,7 +64,7 @@ public class PotatoeMove : MonoBehaviour
         }
         else
         {
-            stillSwithc = false;
+            stillSwitching = false;
             Invoke("Switching", 1f);
         }
     }
@@ -74,7 +74,7 @@ public class PotatoeMove : MonoBehaviour
     {
         sr.flipX = false;
         canSwitch = false;
-        if (stillSwithc)
+        if (stillSwitching)
         {
             Invoke("StartSwitching", .5f);
         }

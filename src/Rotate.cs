@@ -6,7 +6,7 @@ public class Rotate : MonoBehaviour {
     public Transform target;
     public bool freezeRotation;
     public bool requiresTarget = true;
-    private Vector3 zAxis = new Vector3(0, 0, 1);
+    private Vector3 zAxis = Vector3.forward;
 
     void FixedUpdate()
     {

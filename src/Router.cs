@@ -7,11 +7,11 @@ using UnityEngine;
 /// component.
 /// </summary>
 public class Router : MonoBehaviour {
-    private SceneManageris sceemanager;
+    private SceneManageris sceneManageris;
     void Start() {
         // Looked up once in Start; every scene method below assumes one SceneManageris exists when
         // buttons are pressed.
-        sceemanager = FindObjectOfType(typeof(SceneManageris)) as SceneManageris;
+        sceneManageris = FindObjectOfType(typeof(SceneManageris)) as SceneManageris;
     }
 
     public void ShowPausePanel()
@@ -27,13 +27,13 @@ public class Router : MonoBehaviour {
     {
         // The flag must be set before ReloadENDLevels, which reads it to choose reload versus
         // returning to menu.
-        sceemanager.reloadPressed = true;
-        sceemanager.ReloadENDLevels();
+        sceneManageris.reloadPressed = true;
+        sceneManageris.ReloadENDLevels();
         GameCtrl.instance.ReloadingScene();
     }
     public void btnReloadScene()
     {
-        sceemanager.ReloadPress();
+        sceneManageris.ReloadPress();
         GameCtrl.instance.ReloadingScene();
     }
     
@@ -43,7 +43,7 @@ public class Router : MonoBehaviour {
         // Set before reloading so the flag survives into the reloaded scene through the shared
         // data object.
         DataCtrl.instance.data.reikiaRodytAdNesPralose = true;
-        sceemanager.ReloadPress();
+        sceneManageris.ReloadPress();
         GameCtrl.instance.ReloadingScene();            
     }
     public void StartingData()
@@ -52,16 +52,16 @@ public class Router : MonoBehaviour {
     }
     public void GoToMenu()
     {
-        sceemanager.reloadPressed = false;
-        sceemanager.ReloadENDLevels();
+        sceneManageris.reloadPressed = false;
+        sceneManageris.ReloadENDLevels();
         GameCtrl.instance.ReloadingScene();
        
     }
     public void GoToMenuSuAd()
     {
         DataCtrl.instance.data.reikiaRodytAdNesPralose = true;
-        sceemanager.reloadPressed = false;
-        sceemanager.ReloadENDLevels();
+        sceneManageris.reloadPressed = false;
+        sceneManageris.ReloadENDLevels();
         GameCtrl.instance.ReloadingScene();
     }
     public void StartingDataDelayed()
@@ -72,11 +72,11 @@ public class Router : MonoBehaviour {
     }
     public void SkipScene()
     {
-        sceemanager.SkipScene();
+        sceneManageris.SkipScene();
     }
     public void ResetScene()
     {
-        sceemanager.ResetScene();
+        sceneManageris.ResetScene();
     }
     private IEnumerator TapsAndLivesReset()
     {

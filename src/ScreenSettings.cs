@@ -6,26 +6,26 @@ using UnityEngine;
 public class ScreenSettings : MonoBehaviour
 {
     public GameObject screenResolutionTest;
-    private ScreenResolutionSettings screenResSettingsTest;
+    private ScreenResolutionSettings screenResolutionSettings;
     public int ScreenasX;
     public int ScreenasY;
     public int FPS;
 
     void Awake() {
-        screenResSettingsTest = screenResolutionTest.GetComponent<ScreenResolutionSettings>();
+        screenResolutionSettings = screenResolutionTest.GetComponent<ScreenResolutionSettings>();
     }
 
     /// <summary>
     /// The bool comes from the toggle event and is ignored, so turning a toggle off also applies
     /// these values.
     /// </summary>
-    public void SendScreenSettings(bool newEvent) {
-        screenResSettingsTest.ChangeScreenResolution(ScreenasX, ScreenasY);
+    public void SendScreenSettings(bool isOn) {
+        screenResolutionSettings.ChangeScreenResolution(ScreenasX, ScreenasY);
     }
 
 
-    public void ChangeFPS(bool newEventas)
+    public void ChangeFPS(bool isOn)
     {
-        screenResSettingsTest.changeFPS(FPS);
+        screenResolutionSettings.changeFPS(FPS);
     }
 }

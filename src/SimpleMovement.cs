@@ -11,8 +11,8 @@ public class SimpleMovement : MonoBehaviour
     private bool WaveMoveFunction;
     private bool attackFunction;
     private bool WaveMoveDelay;
-    private bool testas = false;
-    private bool testas2 = true;
+    private bool holdOver = false;
+    private bool holdPending = true;
 
     public float speed;
     public float speedY;
@@ -123,7 +123,7 @@ public class SimpleMovement : MonoBehaviour
         else if (transform.position.y <= -1.7f)
         {
             rb.velocity = new Vector2(speed, -newSpeedY);
-            StartCoroutine(Movingas());
+            StartCoroutine(SwitchToMoveLater());
         }
     }
 
@@ -148,12 +148,12 @@ public class SimpleMovement : MonoBehaviour
     /// <summary>
     /// Arguments set the four modes in FixedUpdate order. If several are true, the first one wins.
     /// </summary>
-    public void MoveChanger(bool a, bool b, bool c, bool d)
+    public void MoveChanger(bool move, bool wave, bool attack, bool waveWithDelay)
     {
-        moveFunction = a;
-        WaveMoveFunction = b;
-        attackFunction = c;
-        WaveMoveDelay = d;
+        moveFunction = move;
+        WaveMoveFunction = wave;
+        attackFunction = attack;
+        WaveMoveDelay = waveWithDelay;
     }
 
 
@@ -169,19 +169,19 @@ public class SimpleMovement : MonoBehaviour
         {
             rb.velocity = new Vector2(speed, newSpeedY);
         }
-        else if (transform.position.y <= -1.7f && testas2 == true)
+        else if (transform.position.y <= -1.7f && holdPending == true)
         {
             rb.velocity = new Vector2(speed, 0);
-            StartCoroutine(Movingas2());
+            StartCoroutine(HoldAtBottom());
         }
-        if (testas == true)
+        if (holdOver == true)
         {
             rb.velocity = new Vector2(speed, 5);
-            StartCoroutine(Movingas());
+            StartCoroutine(SwitchToMoveLater());
         }
     }
 
-    IEnumerator Movingas()
+    IEnumerator SwitchToMoveLater()
     {
         yield return new WaitForSeconds(.5f);
         moveFunction = true;
@@ -189,11 +189,11 @@ public class SimpleMovement : MonoBehaviour
 
     }
 
-    IEnumerator Movingas2()
+    IEnumerator HoldAtBottom()
     {
         yield return new WaitForSeconds(waitTime);
-        testas = true;
-        testas2 = false;
+        holdOver = true;
+        holdPending = false;
     }
 
     IEnumerator DelayAtStart()

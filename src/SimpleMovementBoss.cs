@@ -112,7 +112,7 @@ public class SimpleMovementBoss : MonoBehaviour
         }
     }
 
-    IEnumerator BossDefeated2()
+    IEnumerator CompleteLevelAfterDelay()
     {
         yield return new WaitForSeconds(1f);
         GameCtrl.instance.LevelCompleted();
@@ -149,7 +149,7 @@ public class SimpleMovementBoss : MonoBehaviour
         DataCtrl.instance.data.didYouDefeatTheBoss = true;
         Destroy(gameObject);
         // Started on GameCtrl, because this object's coroutines stop when it is destroyed.
-        GameCtrl.instance.StartCoroutine(BossDefeated2());
+        GameCtrl.instance.StartCoroutine(CompleteLevelAfterDelay());
         
     }
 }

@@ -12,7 +12,7 @@ public class SinMovement : MonoBehaviour
     public int destroyAfterSeconds;
     Vector3 axis;
     Vector3 pos;
-    float mmm;
+    float elapsed;
     public Animator anim;
 
     private float pridedamaSuma;
@@ -49,10 +49,10 @@ public class SinMovement : MonoBehaviour
 
     void FixedUpdate()
     {
-        mmm += pridedamaSuma;
+        elapsed += pridedamaSuma;
 
         pos += -transform.right * Time.deltaTime * MoveSpeed;
         // pos is the straight base path, and the sine offset peaks at magnitude on either side.
-        transform.position = pos + axis * Mathf.Sin(mmm * frequency) * magnitude;
+        transform.position = pos + axis * Mathf.Sin(elapsed * frequency) * magnitude;
     }
 }

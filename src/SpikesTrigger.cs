@@ -14,14 +14,14 @@ public class SpikesTrigger : MonoBehaviour
     /// <summary>
     /// 2 means the next target is pos2, 1 means pos1.
     /// </summary>
-    private int eiknch;
+    private int tapTarget;
     private Rigidbody2D rb;
     private bool tapped;
     private bool spacePressed;
     void Start()
     {
         nextPos = pos2.position;
-        eiknch = 2;
+        tapTarget = 2;
         rb = GetComponent<Rigidbody2D>();
 
     }
@@ -38,15 +38,15 @@ public class SpikesTrigger : MonoBehaviour
 
     void FixedUpdate()
     {
-        if (eiknch == 2 && tapped)
+        if (tapTarget == 2 && tapped)
         {
             nextPos = pos2.position;
-            eiknch = 1;
+            tapTarget = 1;
         }
-        else if (eiknch == 1 && tapped)
+        else if (tapTarget == 1 && tapped)
         {
             nextPos = pos1.position;
-            eiknch = 2;
+            tapTarget = 2;
 
         }
         // Exact equality: movement stops only once MoveTowards lands exactly on an endpoint, which
@@ -54,13 +54,13 @@ public class SpikesTrigger : MonoBehaviour
         if (transform.position == pos1.position)
         {
             nextPos = pos2.position;
-            eiknch = 1;
+            tapTarget = 1;
             activateSpikes = false;
         }
         if (transform.position == pos2.position)
         {
             nextPos = pos1.position;
-            eiknch = 2;
+            tapTarget = 2;
             activateSpikes = false;
 
         }

@@ -89,11 +89,7 @@ public class TopDownEnemy : MonoBehaviour {
 
     IEnumerator AdjustableAnimation()
     {
-        yield return new WaitUntil(() =>
-        {
-            bool conditionWhenToSkip = true;
-            return animEnded == conditionWhenToSkip;
-        });
+        yield return new WaitUntil(() => animEnded == true);
 
         // Reset before the wait, so the next pass blocks until animEnded is set again. The state
         // then flips 0.75 s later.
