@@ -5,8 +5,7 @@ using Xunit;
 using static UnityEngine.StandInHost;
 
 /// <summary>
-/// Jobs 26 (moving platforms and enemies, trampolines, fading enemies, bins) and 27 (boss fights),
-/// played in the game scene with the level's objects as a scene would hold them.
+/// Moving platforms and enemies, trampolines, fading enemies, bins and boss fights, played in the game scene with the level's objects as a scene would hold them.
 /// </summary>
 public class LevelObjectsBossTests : World
 {

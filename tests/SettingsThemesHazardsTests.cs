@@ -7,7 +7,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 using static UnityEngine.StandInHost;
 
-/// <summary>Settings, themes, comic, music and sound, tween demo and hazards (jobs 17-19, 21-25, 28).</summary>
+/// <summary>Settings, themes, comic, music and sound, tween demo and hazards.</summary>
 public class SettingsTests : World
 {
     /// <summary>The six resolution toggles, then 60 and 30 FPS, as 1 (on) or 0.</summary>

@@ -8,7 +8,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 using static UnityEngine.StandInHost;
 
-/// <summary>The store, the cat's look, app-store packs, ads, achievements and leaderboards, rate-us (jobs 12-16, 20).</summary>
+/// <summary>The store, the cat's look, app-store packs, ads, achievements and leaderboards, rate-us.</summary>
 public class ShopTests : World
 {
     [Fact]
